@@ -1,0 +1,10 @@
+namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn;
+
+/// <summary>
+/// Selects where the AMPM sample rate comes from.
+/// </summary>
+public enum AMPMSampleRateMode
+{
+  User = 0,
+  ReferenceWaveform = 1,
+}
