@@ -4,7 +4,7 @@ using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 {
-    public static class AttributeFactory
+    public class AttributeFactory : RFSigAn.AttributeFactory
     {
         /// <summary>
         /// Callback that sends an AM-PM reference waveform to the driver; idle duration and signal

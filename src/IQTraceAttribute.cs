@@ -126,7 +126,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 
         public bool IsAuthored => false;
 
-        public void QueryAuthorship(InstrumentFramework.RFSigAn.IDriverOperations driverOperations)
+        public void QueryAuthorship(IDriverOperations driverOperations)
         {
         }
 

@@ -7,6 +7,7 @@ using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal;
 using NationalInstruments.RFmx.InstrMX;
 using NationalInstruments.RFmx.SpecAnMX;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 {
@@ -79,7 +80,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 
         /// <inheritdoc cref="IModeFactory.LimitedConfigurationChangeAttributeInfo" />
         public RFmxEnumAttributeInfo LimitedConfigurationChangeAttributeInfo => new RFmxEnumAttributeInfo(1048590,
-            "SpecAnSignal", LimitedConfigurationChangeAttribute.LimitedConfigurationChangeAttributeTag, Constants.DefaultLimitedConfigurationChangeAttributeSupportedEnumValuePairs);
+            "SpecAnSignal", LimitedConfigurationChangeAttribute.LimitedConfigurationChangeAttributeTag, RFSigAn.Constants.DefaultLimitedConfigurationChangeAttributeSupportedEnumValuePairs);
 
         #endregion
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Core;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.RFmx.SpecAnMX;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.RFmx.SpecAnMX;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 {
@@ -17,6 +18,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         private IntegerCoercibleAttribute? _numberOfSegmentsAttribute;
         private DoubleAttribute? _segmentZeroMeasurementStartTimeAttribute;
         private PAVTSegmentListModeAttribute? _segmentListModeAttribute;
+
+        public PAVTSegmentIntervalAttribute()
+            : base(AttributeAccess.ReadWrite, UpdateBehavior.Commit, 0, new DefaultSelectorStringBuilder(new Dictionary<string, int> { { "SpecAnSignal", 0 } }), true, false,
+                "Segment Interval", AttributeTag.PAVT_SegmentInterval.ToString(), "PAVT", new DefaultStateChecker(), 1e-3, new DefaultMetricUnitsChecker(Units.Seconds),
+                new DefaultDoubleRangeChecker(0, double.PositiveInfinity), new SecondsFormatter(), true)
+        {
+            MarkClean();
+        }
 
         public override void CheckForConfigure(
             IEnumerable<IDriverAttribute> attributes,

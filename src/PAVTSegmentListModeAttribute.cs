@@ -3,6 +3,7 @@ using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.RFmx.InstrMX;
 using NationalInstruments.RFmx.SpecAnMX;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 {
@@ -18,6 +19,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         private BooleanAttribute? _measurementEnabledAttribute;
         private IntegerCoercibleAttribute? _numberOfSegmentsAttribute;
         private EnumAttribute<long>? _measurementIntervalModeAttribute;
+
+        public PAVTSegmentListModeAttribute()
+            : base(AttributeAccess.ReadWrite, UpdateBehavior.Commit, identifier: 0, new DefaultSelectorStringBuilder(new Dictionary<string, int> { { "SpecAnSignal", 0 } }),
+                controllerMode: false, resultOnlyUsage: false, "Segment List Mode", AttributeTag.PAVT_SegmentListMode.ToString(), "PAVT", new DefaultStateChecker(),
+                new Dictionary<PAVTSegmentListMode, string> { { PAVTSegmentListMode.Step, "Step" }, { PAVTSegmentListMode.List, "List" } }, PAVTSegmentListMode.List, true, false)
+        {
+            MarkClean();
+        }
 
         public override void CheckForConfigure(
             IEnumerable<IDriverAttribute> attributes,

@@ -1,6 +1,4 @@
-using NationalInstruments.InstrumentFramework.Plugin;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Implementation;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using System.Collections.Generic;
 

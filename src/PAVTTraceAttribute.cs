@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Core;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.RFmx.SpecAnMX;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 {

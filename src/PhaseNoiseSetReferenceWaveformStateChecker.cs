@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.Plugin;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 
@@ -16,12 +15,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         /// The SetReference action depends on two things: a measured trace with samples, and the
         /// cancellation result being off.
         /// </summary>
-        private readonly string _phaseNoiseMeasuredTraceAttributeTag = Implementation.AttributeTag.PhaseNoise_Measured_Trace.ToString();
+        private readonly string _phaseNoiseMeasuredTraceAttributeTag = AttributeTag.PhaseNoise_Measured_Trace.ToString();
         private PointWaveformAttribute _phaseNoiseMeasuredTraceValue;
         /// <summary>
         /// This result attribute must be false for the action to be enabled.
         /// </summary>
-        private readonly string _cancellationEnabledResultAttributeTag = Implementation.AttributeTag.PhaseNoise_Results_Cancellation_Enabled.ToString();
+        private readonly string _cancellationEnabledResultAttributeTag = AttributeTag.PhaseNoise_Results_Cancellation_Enabled.ToString();
         private BooleanEnumAttribute _cancellationEnabledResultAttribute;
 
         #endregion        

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Plugin;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using System.Collections.Generic;

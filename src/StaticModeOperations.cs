@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using RFSigAnDriverOperations = NationalInstruments.InstrumentFramework.RFmx.RFSigAn.IDriverOperations;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn

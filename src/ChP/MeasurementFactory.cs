@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Markup;
-using NationalInstruments.Converters.Models;
-using NationalInstruments.InstrumentFramework.Plugin;
 using NationalInstruments.InstrumentFramework.RFmx.Mode;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.InstrumentFramework.Containers;
-using NationalInstruments.InstrumentFramework.Headers.Helpers;
 using NationalInstruments.RFmx.SpecAnMX;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using RFSigAn = NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using RFSigAnCore = NationalInstruments.InstrumentFramework.RFSigAn;
 

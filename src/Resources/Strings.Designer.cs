@@ -361,5 +361,59 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Resources {
                 return ResourceManager.GetString("PhaseNoiseSpurRemovalGroupLabel", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OBW.
+        /// </summary>
+        internal static string OBW {
+            get {
+                return ResourceManager.GetString("OBW", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Occupied Bandwidth.
+        /// </summary>
+        internal static string OccupiedBandwidth {
+            get {
+                return ResourceManager.GetString("OccupiedBandwidth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Spur.
+        /// </summary>
+        internal static string Spur {
+            get {
+                return ResourceManager.GetString("Spur", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Spurious Emissions.
+        /// </summary>
+        internal static string SpuriousEmissions {
+            get {
+                return ResourceManager.GetString("SpuriousEmissions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Trace.
+        /// </summary>
+        internal static string TraceLabel {
+            get {
+                return ResourceManager.GetString("TraceLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TXP.
+        /// </summary>
+        internal static string TXP {
+            get {
+                return ResourceManager.GetString("TXP", resourceCulture);
+            }
+        }
     }
 }

@@ -1,7 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFSigAn.Internal;
 using System;
 using System.Collections.Generic;
 using Strings = NationalInstruments.InstrumentFramework.RFSigAn.Resources.Strings;

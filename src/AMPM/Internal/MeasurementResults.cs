@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.InstrumentFramework.Plugin;
 using static NationalInstruments.InstrumentFramework.RFmx.RFSigAn.AttributeFactory;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.AMPM.Internal

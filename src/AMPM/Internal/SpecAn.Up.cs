@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.RFmx.SpecAnMX;
-using NationalInstruments.Common;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.AMPM.Internal
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFSigAn.Measurements;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
 {

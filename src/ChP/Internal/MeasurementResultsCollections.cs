@@ -1,7 +1,6 @@
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFSigAn.Measurements;
 using System;
 using System.Collections.Generic;
 

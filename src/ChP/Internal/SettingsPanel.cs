@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Plugin;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using System.Collections.Generic;

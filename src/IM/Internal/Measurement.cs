@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.CodeGeneration;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.MultiplexedCodeGeneration;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 

@@ -1,5 +1,4 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Pavt.Internal.Traces;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Linq;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Pavt.Internal
 {
-    using static RFmxSpecAn;
 
     /// <summary>
     /// PAVT measurement for the SpecAn mode. It has no scalar primary results; its results come

@@ -1,11 +1,9 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Pavt.Internal.SemanticStateCheckers;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Pavt.Internal
 {
-    using static RFmxSpecAn;
 
     /// <summary>
     /// Builds the PAVT settings shown in the measurement's "PAVT" folder; every attribute here is

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Controls;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;

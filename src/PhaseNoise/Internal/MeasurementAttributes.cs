@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Utilities;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Plugin.SettingsPanelMetadata;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.InstrumentFramework.Common.DeviceSupport;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Attributes.Recommended;
-using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.SemLimitLine.Attributes;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal

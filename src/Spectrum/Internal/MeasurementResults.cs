@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spectrum.Internal

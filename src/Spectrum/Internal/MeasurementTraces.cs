@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Common;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spectrum.Internal

@@ -7,11 +7,8 @@ using RFSigAn = NationalInstruments.RFmx.SpecAnMX;
 using NationalInstruments.InstrumentFramework.RFmx;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using static NationalInstruments.InstrumentFramework.RFmx.RFSigAn.AttributeFactory;
-using NationalInstruments.InstrumentFramework.PluginInterfaces;
 using NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.InstrumentFramework.PluginInterfaces.V2;
-using InstrumentSessionInformation = NationalInstruments.Session.InstrumentSessionInformation;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
 {

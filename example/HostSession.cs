@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using System.Globalization;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.RFmx.Mode;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.SpecAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.RFmx.InstrMX;
+
+namespace SpecAnHost
+{
+    /// <summary>
+    /// The host's part: loads the SpecAn mode through MEF, creates its attributes and one
+    /// measurement on a device session, applies settings and runs the measurement. What it reports,
+    /// the plug-in computed.
+    /// </summary>
+    public sealed class HostSession
+    {
+        private readonly List<IDriverAttribute> _overrides;
+
+        public HostSession(IModeFactory modeFactory, string measurementName, RFmxInstrMX session)
+        {
+            ModeFactory = modeFactory;
+            Session = session;
+            ModeOperations = modeFactory.CreateModeOperations();
+            ModeOperations.Initialize(string.Empty, session);
+            DriverOperations = new DriverOperations(ModeOperations, session);
+
+            var creationInfo = new AttributeCreationInfo();
+            var factory = (ModeFactory)modeFactory;
+            ModeAttributes = modeFactory.CreateModeAttributes(creationInfo)
+                .Concat(new[] { factory.SelectedPortAttributeInfo, factory.DeembeddingFilePathAttributeInfo, modeFactory.LimitedConfigurationChangeAttributeInfo }.Select(info => info.CreateAttribute()))
+                .ToList();
+            Markers = modeFactory.CreateModeMarkerCollection();
+            var measurements = modeFactory.CreateMeasurements(ModeAttributes, Markers, creationInfo).ToList();
+            Measurement = measurements.FirstOrDefault(m => Matches(m, measurementName))
+                ?? throw new ArgumentException("No measurement named '" + measurementName + "'; the mode offers " + string.Join(", ", measurements.Select(m => m.Name + " (" + m.ShortName + ")")));
+            measurements.ForEach(m => m.Build(creationInfo));
+
+            AttributeDictionary = ByTag(ModeAttributes.Concat(Measurement.Attributes).Concat(Measurement.Results));
+            var allMeasurementAttributes = ByTag(ModeAttributes.Concat(measurements.SelectMany(m => m.Attributes.Concat(m.Results))));
+            Overrides = modeFactory.GetAttributesThatOverrideDriverDefault(allMeasurementAttributes, new Dictionary<string, IRepeatedAttributesCollection>()).ToList();
+            QueriedInErroredState = modeFactory.GetAttributesThatNeedToBeQueriedInErroredState(allMeasurementAttributes, AllAttributes).ToList();
+            _overrides = Overrides.ToList();
+        }
+
+        /// <summary>The attributes that override the driver's defaults, configured on the first configure.</summary>
+        public IReadOnlyList<IDriverAttribute> Overrides { get; }
+
+        /// <summary>The attributes the host queries when the device reports an error.</summary>
+        public IReadOnlyList<IDriverAttribute> QueriedInErroredState { get; }
+
+        public IModeFactory ModeFactory { get; }
+        public RFmxInstrMX Session { get; }
+        public IModeOperations ModeOperations { get; }
+        public DriverOperations DriverOperations { get; }
+        public IReadOnlyList<IDriverAttribute> ModeAttributes { get; }
+        public IMarkerCollection Markers { get; }
+        public IMeasurement Measurement { get; }
+
+        /// <summary>Mode, measurement and result attributes by tag, as the host hands them to panels.</summary>
+        public Dictionary<string, IDriverAttribute> AttributeDictionary { get; }
+
+        /// <summary>The repeated collections by the tag of their index attribute.</summary>
+        public Dictionary<string, IRepeatedAttributesCollection> CollectionDictionary
+            => Collections.GroupBy(c => c.IndexAttribute.Tag).ToDictionary(g => g.Key, g => g.First());
+
+        public IEnumerable<IRepeatedAttributesCollection> Collections
+            => new IRepeatedAttributesCollection[] { Markers }.Concat(Measurement.AttributeCollections).Concat(Measurement.ResultCollections);
+
+        /// <summary>Every attribute: mode, markers, measurement, results, repeated groups and trace data.</summary>
+        public IReadOnlyList<IDriverAttribute> AllAttributes
+            => ModeAttributes.Concat(Measurement.Attributes).Concat(Measurement.Results)
+                .Concat(Collections.SelectMany(Flatten))
+                .Concat(Measurement.Traces.SelectMany(t => t.DataAttributes))
+                .Where(a => a != null).Distinct().ToList();
+
+        /// <summary>Loads the plug-in's mode factory whose metadata names "SpecAn".</summary>
+        public static IModeFactory LoadModeFactory()
+        {
+            var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
+            return container.GetExports<IModeFactory, IModeFactoryInformation>()
+                .First(export => export.Metadata.ModeName == "SpecAn").Value;
+        }
+
+        /// <summary>The attribute with a tag; with an index, the one in that instance of its repeated collection.</summary>
+        public IDriverAttribute Find(string tag, int? index = null)
+        {
+            if (index == null)
+            {
+                return AllAttributes.FirstOrDefault(a => a.Tag == tag);
+            }
+
+            foreach (var collection in Collections)
+            {
+                var instances = collection.Instances;
+                if (instances.Any(g => g.Attributes.Any(a => a.Tag == tag)))
+                {
+                    return index < instances.Count ? instances[index.Value].Attributes.First(a => a.Tag == tag) : null;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>Sets a value as a user would; returns why it was refused, or null.</summary>
+        public string Apply(string tag, int? index, string value)
+        {
+            var attribute = Find(tag, index);
+            return attribute == null ? "no attribute " + Describe(tag, index) : attribute.SetValueFromText(value, AllAttributes);
+        }
+
+        /// <summary>Puts a result on the device as the instrument would have measured it.</summary>
+        public void PutReading(string tag, int? index, double value)
+        {
+            var attribute = Find(tag, index) as IRFmxAttribute ?? throw new ArgumentException("no result " + Describe(tag, index));
+            ModeOperations.GetSelectorString(attribute.SelectorStringDictionary, out var selectorString);
+            Session.SetAttributeValue(selectorString, attribute.Identifier, value);
+        }
+
+        /// <summary>Presses an action button, or sets a one-shot flag, as a user would.</summary>
+        public void RunAction(string tag)
+        {
+            var attribute = Find(tag) ?? throw new ArgumentException("no attribute " + tag);
+            if (attribute is ActionAttribute action)
+            {
+                if (action.CustomVisualStrategy?.ToExecute != null)
+                {
+                    action.CustomVisualStrategy.ToExecute();
+                }
+                else
+                {
+                    action.Execute();
+                }
+            }
+            else
+            {
+                var reason = attribute.SetValueFromText("True", AllAttributes);
+                if (reason != null)
+                {
+                    throw new ArgumentException(reason);
+                }
+            }
+        }
+
+        /// <summary>Runs every attribute's state checker.</summary>
+        public void CheckStates()
+        {
+            var attributes = AllAttributes;
+            foreach (var attribute in attributes)
+            {
+                attribute.CheckState(attributes, null);
+            }
+        }
+
+        /// <summary>
+        /// Sends what changed to the device: each attribute first sees the changed ones, then every
+        /// changed attribute (and, the first time, those that override driver defaults) is configured.
+        /// </summary>
+        public void Configure()
+        {
+            var attributes = AllAttributes;
+            var changed = attributes.Where(a => a.IsDirty).ToList();
+            foreach (var attribute in attributes)
+            {
+                attribute.CheckForConfigure(attributes, changed, null, DriverOperations);
+            }
+
+            foreach (var attribute in _overrides.Concat(attributes.Where(a => a.IsDirty)).Distinct().ToList())
+            {
+                attribute.Configure(DriverOperations);
+                attribute.MarkClean();
+            }
+
+            _overrides.Clear();
+        }
+
+        /// <summary>Enables the measurement, configures, initiates, waits, and reads results, traces and markers.</summary>
+        public void Measure()
+        {
+            Measurement.MeasurementEnabledAttribute.SetValueFromText("True", AllAttributes);
+            CheckStates();
+            Configure();
+            ModeOperations.Initiate();
+            ModeOperations.WaitForMeasurementComplete(10.0, null);
+            var attributes = AllAttributes;
+            foreach (var result in Measurement.Results.Concat(Measurement.ResultCollections.SelectMany(Flatten)))
+            {
+                result.Query(DriverOperations);
+                result.MarkClean();
+            }
+
+            Measurement.UpdateAfterMeasurement(DriverOperations, null, ModeAttributes.Concat(Measurement.Attributes).Concat(Measurement.Results).ToList());
+            CheckStates();
+            foreach (var trace in Measurement.DefaultVisibleTraces ?? Enumerable.Empty<ITrace>())
+            {
+                foreach (var data in trace.DataAttributes.Where(d => d != null))
+                {
+                    data.CheckState(attributes, null);
+                    data.Query(DriverOperations);
+                }
+            }
+
+            Markers.UpdateMarkers(DriverOperations);
+        }
+
+        /// <summary>Reads one attribute back from the device.</summary>
+        public IDriverAttribute QueryAttribute(string tag)
+        {
+            var attribute = Find(tag) ?? throw new ArgumentException("no attribute " + tag);
+            attribute.Query(DriverOperations);
+            attribute.MarkClean();
+            return attribute;
+        }
+
+        private static Dictionary<string, IDriverAttribute> ByTag(IEnumerable<IDriverAttribute> attributes)
+        {
+            var byTag = new Dictionary<string, IDriverAttribute>();
+            foreach (var attribute in attributes.Where(a => !byTag.ContainsKey(a.Tag)))
+            {
+                byTag.Add(attribute.Tag, attribute);
+            }
+
+            return byTag;
+        }
+
+        private static IEnumerable<IDriverAttribute> Flatten(IRepeatedAttributesCollection collection)
+            => new[] { collection.CountAttribute, collection.IndexAttribute }
+                .Concat(collection.Instances.SelectMany(g => g.Attributes.Concat(g.Collections.SelectMany(Flatten))));
+
+        private static bool Matches(IMeasurement measurement, string name)
+            => string.Equals(measurement.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(measurement.ShortName, name, StringComparison.OrdinalIgnoreCase);
+
+        private static string Describe(string tag, int? index) => index == null ? tag : tag + "[" + index.Value.ToString(CultureInfo.InvariantCulture) + "]";
+    }
+}

@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using NationalInstruments;
+using NationalInstruments.InstrumentFramework.RFmx.Mode;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.SpecAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.RFmx.InstrMX;
+
+namespace SpecAnHost
+{
+    /// <summary>
+    /// Does the host's part for the SpecAn mode plug-in on the simulated device:
+    /// SpecAnHost.exe [measurement] [Tag=value | Tag[index]=value ...] [--tone FREQ,POWER]
+    ///                [--reading Tag=value | Tag[index]=value ...] [--action Tag ...]
+    /// </summary>
+    public static class Program
+    {
+        private static readonly Regex Setting = new Regex(@"^(\w+)(?:\[(\d+)\])?=(.*)$");
+
+        public static int Main(string[] args)
+        {
+            try
+            {
+                Run(args, Console.Out);
+                return 0;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+                return 1;
+            }
+        }
+
+        public static void Run(string[] args, TextWriter output)
+        {
+            var factory = HostSession.LoadModeFactory();
+            if (args.Length == 0)
+            {
+                ListMode(factory, output);
+                return;
+            }
+
+            var settings = new List<Match>();
+            var readings = new List<Match>();
+            var actions = new List<string>();
+            double? toneFrequency = null;
+            var tonePower = -10.0;
+            for (var i = 1; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--tone":
+                        var parts = args[++i].Split(',');
+                        toneFrequency = double.Parse(parts[0], CultureInfo.InvariantCulture);
+                        tonePower = parts.Length > 1 ? double.Parse(parts[1], CultureInfo.InvariantCulture) : tonePower;
+                        break;
+                    case "--reading":
+                        readings.Add(Parse(args[++i]));
+                        break;
+                    case "--action":
+                        actions.Add(args[++i]);
+                        break;
+                    default:
+                        settings.Add(Parse(args[i]));
+                        break;
+                }
+            }
+
+            var session = new RFmxInstrMX("SimulatedDevice", string.Empty);
+            var host = new HostSession(factory, args[0], session);
+            if (toneFrequency.HasValue)
+            {
+                session.SetSimulatedTone(toneFrequency.Value, tonePower);
+            }
+            var report = new Report(host, output);
+            report.Created();
+
+            foreach (var setting in settings)
+            {
+                var reason = host.Apply(setting.Groups[1].Value, Index(setting), setting.Groups[3].Value);
+                output.WriteLine(reason == null ? "set " + setting.Value : "refused " + setting.Value + ": " + reason);
+            }
+
+            foreach (var reading in readings)
+            {
+                host.PutReading(reading.Groups[1].Value, Index(reading), double.Parse(reading.Groups[3].Value, CultureInfo.InvariantCulture));
+                output.WriteLine("reading " + reading.Value);
+            }
+
+            host.CheckStates();
+            host.Configure();
+            foreach (var action in actions)
+            {
+                output.WriteLine("reference level before " + action + ": " + host.QueryAttribute(AttributeTag.ReferenceLevel.ToString()).FormattedValue);
+                host.RunAction(action);
+                host.CheckStates();
+                host.Configure();
+                output.WriteLine("action " + action + " done; reference level now " + host.QueryAttribute(AttributeTag.ReferenceLevel.ToString()).FormattedValue);
+            }
+
+            report.Panels();
+            host.Measure();
+            report.Results();
+        }
+
+        private static void ListMode(IModeFactory factory, TextWriter output)
+        {
+            output.WriteLine("Mode: Spectrum Analyzer (SpecAn)");
+            output.WriteLine("  capture raw IQ data: " + factory.IsCaptureRawIQDataSupported);
+            output.WriteLine("  import generation configuration file: " + factory.IsImportGenerationConfigurationFileSupported);
+            output.WriteLine("  force all traces enabled: " + factory.IsForceAllTracesEnabledSupported);
+            output.WriteLine("Measurements:");
+            foreach (var name in factory.GetSupportedMeasurements())
+            {
+                output.WriteLine("  " + name + " (enabled attribute " + factory.MeasurementEnabledAttributeIdentifiersByName[name] + ")");
+            }
+        }
+
+        private static Match Parse(string text)
+        {
+            var match = Setting.Match(text);
+            return match.Success ? match : throw new ArgumentException("expected Tag=value or Tag[index]=value, got '" + text + "'");
+        }
+
+        private static int? Index(Match match) => match.Groups[2].Success ? int.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture) : (int?)null;
+    }
+
+    /// <summary>Prints what the plug-in created and computed.</summary>
+    internal sealed class Report
+    {
+        private readonly HostSession _host;
+        private readonly TextWriter _output;
+
+        public Report(HostSession host, TextWriter output)
+        {
+            _host = host;
+            _output = output;
+        }
+
+        public void Created()
+        {
+            var measurement = _host.Measurement;
+            _output.WriteLine("Mode attributes: " + _host.ModeAttributes.Count + "; markers: " + _host.Markers.Instances.Count);
+            _output.WriteLine("Measurement: " + measurement.Name + " (" + measurement.ShortName + "), " + measurement.Attributes.Count() + " settings, "
+                + measurement.Results.Count() + " results, " + measurement.AttributeCollections.Count() + " setting collections, "
+                + measurement.ResultCollections.Count() + " result collections, " + measurement.Traces.Count() + " traces");
+            _output.WriteLine("Attributes overriding driver defaults: " + string.Join(", ", _host.Overrides.Select(a => a.Tag)));
+            _output.WriteLine("Attributes queried in errored state: " + string.Join(", ", _host.QueriedInErroredState.Select(a => a.Tag)));
+            _output.WriteLine("Data capture tags: " + string.Join(", ", _host.ModeFactory.GetDataCaptureConfigurationAttributesTag().Concat(measurement.GetDataCaptureConfigurationAttributesTag())));
+        }
+
+        public void Panels()
+        {
+            var modePanel = (IModeSettingsPanelSingleMeasurement)_host.ModeFactory.CreateSettingsPanel();
+            var panel = (IMeasurementSettingsPanelSingleMeasurement)_host.Measurement.SettingsPanel;
+            var attributes = _host.AttributeDictionary;
+            var collections = _host.CollectionDictionary;
+            var builder = new SettingsPanelBuilder();
+            _output.WriteLine("== " + modePanel.ModeName + " settings panel, tier 1 ==");
+            Entries("Personality", modePanel.CreatePersonalityTier1ViewModelAttributes(builder, attributes));
+            Entries("Measurement setup", panel.CreateMeasurementSetupTier1ViewModelAttributes(builder, attributes, collections));
+            Entries("Frequency", modePanel.CreateFrequencyTier1ViewModelAttributes(builder, attributes, panel));
+            Entries("Amplitude", modePanel.CreateAmplitudeTier1ViewModelAttributes(builder, attributes, panel));
+            Entries("Bandwidth", modePanel.CreateBandwidthTier1ViewModelAttributes(builder, attributes, panel));
+            Entries("Trace", modePanel.CreateTraceTier1ViewModelAttributes(builder, attributes, panel));
+            Entries("Common", modePanel.CreateCommonTier1ViewModelAttributes(builder, attributes));
+            Entries(_host.Measurement.ShortName, panel.CreateTier1ViewModelAttributes(builder, attributes, collections));
+            modePanel.CreateTriggerSection(builder, builder, attributes, (type, force) =>
+            {
+                _output.WriteLine("  Trigger [" + type?.Tag + ", " + force?.Tag + "]");
+                return new StringWriter();
+            });
+            Entries("Trigger", builder.Items);
+            _output.WriteLine("== tier 2 ==");
+            Entries("Frequency", modePanel.CreateFrequencyTier2ViewModelAttributeListCreatorDelegateForSingleMeasurement(builder, attributes, collections, panel)());
+            Entries("Span", modePanel.CreateSpanTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections, panel)());
+            Entries("Amplitude", modePanel.CreateAmplitudeTier2ViewModelAttributeListCreatorDelegateForSingleMeasurement(builder, attributes, collections, panel)());
+            Entries("Bandwidth", modePanel.CreateBandwidthTier2ViewModelAttributeListCreatorDelegateForSingleMeasurement(builder, attributes, collections, panel)());
+            Entries("Trace", modePanel.CreateTraceTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections, panel)());
+            Entries("Trigger", modePanel.CreateTriggerTier2ViewModelAttributeListCreatorDelegate(builder, attributes)());
+            foreach (var item in panel.CreateTierTwoListItems(builder, attributes, collections))
+            {
+                Entries(item.Label + " (" + item.Identifier + ")", item.Creator());
+            }
+        }
+
+        public void Results()
+        {
+            _output.WriteLine("== " + _host.Measurement.Name + " results ==");
+            foreach (var grouping in _host.Measurement.GetResultsTablesGroupings())
+            {
+                foreach (var table in grouping.Tables)
+                {
+                    _output.WriteLine("[" + (grouping.Name == table.Name ? table.Name : grouping.Name + " / " + table.Name) + "] " + string.Join(" | ", table.Columns));
+                    foreach (var row in table.Rows)
+                    {
+                        _output.WriteLine("  " + row.Label + ": " + string.Join(" | ", row.Cells.Select(c => c?.FormattedValue ?? "-")));
+                    }
+                }
+            }
+
+            foreach (var collection in _host.Measurement.ResultCollections)
+            {
+                _output.WriteLine("Result collection " + collection.IndexAttribute.Tag + ": " + collection.Instances.Count + " instances");
+            }
+
+            foreach (var trace in _host.Measurement.DefaultVisibleTraces ?? Enumerable.Empty<ITrace>())
+            {
+                _output.WriteLine("Trace " + trace.Name + " (" + trace.Key + ")");
+                foreach (var data in trace.DataAttributes.Where(d => d != null))
+                {
+                    _output.WriteLine("  " + data.Tag + ": " + Summary(data.Value));
+                }
+            }
+
+            foreach (var marker in _host.Markers.Instances)
+            {
+                var type = marker.Attributes.First(a => a.Tag == AttributeTag.Marker_Type.ToString());
+                if (type.FormattedValue != "Off")
+                {
+                    _output.WriteLine("Marker " + type.FormattedValue + ": X " + Value(marker, AttributeTag.Marker_X_Location) + ", Y " + Value(marker, AttributeTag.Marker_Y_Location));
+                }
+            }
+        }
+
+        private static string Value(IRepeatedAttributeGroup group, AttributeTag tag) => group.Attributes.First(a => a.Tag == tag.ToString()).FormattedValue;
+
+        private void Entries(string title, IEnumerable<IViewModelAttribute> entries)
+        {
+            _output.WriteLine("  " + title + ":");
+            foreach (var entry in entries ?? Enumerable.Empty<IViewModelAttribute>())
+            {
+                Entry(entry, "    ");
+            }
+        }
+
+        private void Entry(IViewModelAttribute entry, string indent)
+        {
+            if (entry == null)
+            {
+                return;
+            }
+
+            if (entry.Label.Length > 0)
+            {
+                _output.WriteLine(indent + entry.Label + ":");
+            }
+
+            if (entry.Attributes.Count > 0)
+            {
+                _output.WriteLine(indent + (entry.Label.Length > 0 ? "  " : string.Empty)
+                    + string.Join(" | ", entry.Attributes.Select(a => a == null ? "(empty)" : a.Tag + " = " + a.FormattedValue + (a.Visible ? string.Empty : " (hidden)") + (a.Enabled ? string.Empty : " (disabled)"))));
+            }
+
+            foreach (var child in entry.Children)
+            {
+                Entry(child, indent + "  ");
+            }
+        }
+
+        /// <summary>Point count, x range and peak of trace data.</summary>
+        internal static string Summary(object data)
+        {
+            switch (data)
+            {
+                case null:
+                    return "no data";
+                case AnalogWaveform<float> waveform:
+                    return Summary(waveform.GetRawData().Select((y, i) => (waveform.PrecisionTiming.Start + i * waveform.PrecisionTiming.Increment, (double)y)).ToList());
+                case Spectrum<float> spectrum:
+                    return Summary(spectrum.GetData().Select((y, i) => (spectrum.StartFrequency + i * spectrum.FrequencyIncrement, (double)y)).ToList());
+                case PointWaveform points:
+                    return Summary(points.Samples.Select(p => (p.X, p.Y)).ToList());
+                case GenericWaveform<ComplexSingle> complex:
+                    var samples = complex.GetData();
+                    return samples.Length + " samples, first " + string.Join(" ", samples.Take(3).Select(s => "(" + s.Real.ToString("G4", CultureInfo.InvariantCulture) + ", " + s.Imaginary.ToString("G4", CultureInfo.InvariantCulture) + ")"));
+                case System.Collections.IEnumerable many:
+                    var parts = many.Cast<object>().Select(Summary).ToList();
+                    return parts.Count + " parts: " + string.Join("; ", parts);
+                default:
+                    return data.ToString();
+            }
+        }
+
+        private static string Summary(IReadOnlyList<(double X, double Y)> points)
+        {
+            if (points.Count == 0)
+            {
+                return "0 points";
+            }
+
+            var peak = points.OrderByDescending(p => p.Y).First();
+            return string.Format(CultureInfo.InvariantCulture, "{0} points, x {1:G6} to {2:G6}, peak {3:G6} at {4:G6}", points.Count, points[0].X, points[points.Count - 1].X, peak.Y, peak.X);
+        }
+    }
+}

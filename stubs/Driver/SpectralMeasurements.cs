@@ -1,0 +1,380 @@
+// Stand-in for the device driver, not the real product: the spectrum-based measurements.
+// Each fetch computes a new spectrum of the simulated tone on the axis the stored
+// configuration gives (the plug-in's defaults where nothing is stored).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.RFmx.InstrMX;
+
+namespace NationalInstruments.RFmx.SpecAnMX
+{
+    public sealed class RFmxSpecAnMXAcp
+    {
+        internal RFmxSpecAnMXAcp(RFmxSpecAnMX owner)
+        {
+            Results = new RFmxSpecAnMXAcpResults(owner);
+        }
+
+        public RFmxSpecAnMXAcpResults Results { get; }
+    }
+
+    public sealed class RFmxSpecAnMXAcpResults
+    {
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXAcpResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        public int FetchSpectrum(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            spectrum = Compute();
+            return 0;
+        }
+
+        /// <summary>
+        /// Fetches the spectrum over one channel: the carriers first, then the lower and upper
+        /// channel of each offset.
+        /// </summary>
+        public int FetchAbsolutePowersTrace(string selectorString, double timeout, int traceIndex, ref Spectrum<float> spectrum)
+        {
+            var channels = Channels();
+            if (traceIndex < 0 || traceIndex >= channels.Count)
+            {
+                throw new ArgumentException("ACP trace index " + traceIndex + " is out of range.", nameof(traceIndex));
+            }
+
+            spectrum = _owner.MakeCentredSpectrum(_owner.CentreFrequency + channels[traceIndex].Offset, channels[traceIndex].Bandwidth, 101);
+            return 0;
+        }
+
+        /// <summary>
+        /// The spectrum over all carriers and offset channels.
+        /// </summary>
+        internal Spectrum<float> Compute()
+        {
+            var channels = Channels();
+            var centre = _owner.CentreFrequency;
+            return _owner.MakeSpectrum(centre + channels.Min(c => c.Offset - c.Bandwidth / 2), centre + channels.Max(c => c.Offset + c.Bandwidth / 2), RFmxSpecAnMX.TracePoints);
+        }
+
+        /// <summary>
+        /// Channel frequencies relative to the centre frequency, with their integration bandwidths.
+        /// </summary>
+        private List<(double Offset, double Bandwidth)> Channels()
+        {
+            var channels = new List<(double Offset, double Bandwidth)>();
+            var carriers = Math.Max(1, (int)_owner.Config(1052674, 1));
+            for (var i = 0; i < carriers; i++)
+            {
+                var carrier = "carrier" + i;
+                channels.Add((_owner.Number(carrier, 1052676, 0.0), _owner.Number(carrier, 1052677, 1e6)));
+            }
+
+            var lowest = channels.Min(c => c.Offset);
+            var highest = channels.Max(c => c.Offset);
+            var offsets = (int)_owner.Config(1052680, 1);
+            for (var i = 0; i < offsets; i++)
+            {
+                var offset = "offset" + i;
+                var frequency = _owner.Number(offset, 1052682, 1e6);
+                var bandwidth = _owner.Number(offset, 1052686, 1e6);
+                channels.Add((lowest - frequency, bandwidth));
+                channels.Add((highest + frequency, bandwidth));
+            }
+
+            return channels;
+        }
+    }
+
+    public sealed class RFmxSpecAnMXChp
+    {
+        internal RFmxSpecAnMXChp(RFmxSpecAnMX owner)
+        {
+            Results = new RFmxSpecAnMXChpResults(owner);
+        }
+
+        public RFmxSpecAnMXChpResults Results { get; }
+    }
+
+    public sealed class RFmxSpecAnMXChpResults
+    {
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXChpResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        public int FetchSpectrum(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            spectrum = Compute();
+            return 0;
+        }
+
+        /// <summary>
+        /// The spectrum over the ChP span, with the ChP detector points.
+        /// </summary>
+        internal Spectrum<float> Compute()
+        {
+            return _owner.MakeCentredSpectrum(_owner.CentreFrequency, _owner.Config(1060868, 1e6), (int)_owner.Config(1060902, 1001));
+        }
+    }
+
+    public sealed class RFmxSpecAnMXObw
+    {
+        internal RFmxSpecAnMXObw(RFmxSpecAnMX owner)
+        {
+            Results = new RFmxSpecAnMXObwResults(owner);
+        }
+
+        public RFmxSpecAnMXObwResults Results { get; }
+    }
+
+    public sealed class RFmxSpecAnMXObwResults
+    {
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXObwResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        public int FetchSpectrumTrace(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            spectrum = Compute();
+            return 0;
+        }
+
+        internal Spectrum<float> Compute()
+        {
+            return _owner.MakeCentredSpectrum(_owner.CentreFrequency, _owner.Config(1073156, 1e6), RFmxSpecAnMX.TracePoints);
+        }
+    }
+
+    public sealed class RFmxSpecAnMXSem
+    {
+        internal RFmxSpecAnMXSem(RFmxSpecAnMX owner)
+        {
+            Results = new RFmxSpecAnMXSemResults(owner);
+        }
+
+        public RFmxSpecAnMXSemResults Results { get; }
+    }
+
+    /// <summary>
+    /// The plug-in names the SEM carrier and offset frequency ids only through constants it does
+    /// not define, so the axis follows its defaults: a carrier 2 MHz wide, then one offset band
+    /// 1 MHz wide per stored number of offsets (id 1081355) on each side.
+    /// </summary>
+    public sealed class RFmxSpecAnMXSemResults
+    {
+        private const double CarrierHalfWidth = 1e6;
+        private const double AbsoluteLimit = -10.0;
+        private const double RelativeLimit = -20.0;
+
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXSemResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        public int FetchSpectrum(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            spectrum = Compute();
+            return 0;
+        }
+
+        /// <summary>
+        /// The absolute limit over the offset bands; no limit (NaN) over the carrier.
+        /// </summary>
+        public int FetchAbsoluteMaskTrace(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            spectrum = Mask(AbsoluteLimit);
+            return 0;
+        }
+
+        /// <summary>
+        /// The carrier's power plus the relative limit over the offset bands.
+        /// </summary>
+        public int FetchRelativeMaskTrace(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            var carrierPower = _owner.InBand(_owner.CentreFrequency, 2 * CarrierHalfWidth) ? _owner.TonePower : RFmxInstrMX.NoiseFloor;
+            spectrum = Mask(carrierPower + RelativeLimit);
+            return 0;
+        }
+
+        internal Spectrum<float> Compute()
+        {
+            var halfSpan = CarrierHalfWidth * (1 + Math.Max(0, _owner.Config(1081355, 1)));
+            return _owner.MakeCentredSpectrum(_owner.CentreFrequency, 2 * halfSpan, RFmxSpecAnMX.TracePoints);
+        }
+
+        private Spectrum<float> Mask(double limit)
+        {
+            var axis = Compute();
+            var data = new float[axis.SampleCount];
+            for (var i = 0; i < data.Length; i++)
+            {
+                var frequency = axis.StartFrequency + i * axis.FrequencyIncrement;
+                data[i] = Math.Abs(frequency - _owner.CentreFrequency) < CarrierHalfWidth ? float.NaN : (float)limit;
+            }
+
+            return new Spectrum<float>(data, axis.StartFrequency, axis.FrequencyIncrement);
+        }
+    }
+
+    public sealed class RFmxSpecAnMXSpectrum
+    {
+        internal RFmxSpecAnMXSpectrum(RFmxSpecAnMX owner)
+        {
+            Configuration = new RFmxSpecAnMXSpectrumConfiguration(owner);
+            Results = new RFmxSpecAnMXSpectrumResults(owner);
+        }
+
+        public RFmxSpecAnMXSpectrumConfiguration Configuration { get; }
+
+        public RFmxSpecAnMXSpectrumResults Results { get; }
+    }
+
+    public sealed class RFmxSpecAnMXSpectrumConfiguration
+    {
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXSpectrumConfiguration(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        /// <summary>
+        /// Stores the centre frequency and span that give this start and stop.
+        /// </summary>
+        public int ConfigureFrequencyStartStop(string selectorString, double startFrequency, double stopFrequency)
+        {
+            _owner.Store(selectorString, RFmxSpecAnMX.CentreFrequencyId, (startFrequency + stopFrequency) / 2);
+            _owner.Store(selectorString, RFmxSpecAnMXSpectrumResults.SpanId, stopFrequency - startFrequency);
+            return 0;
+        }
+    }
+
+    public sealed class RFmxSpecAnMXSpectrumResults
+    {
+        internal const int SpanId = 1085443;
+
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXSpectrumResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        /// <summary>
+        /// Fetches the spectrum over the span, or the spectrum last handed to
+        /// AnalyzeSpectrum1Waveform.
+        /// </summary>
+        public int FetchSpectrum(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            spectrum = Compute();
+            return 0;
+        }
+
+        /// <summary>
+        /// Fetches the zero-span trace: power over the sweep time within the RBW.
+        /// </summary>
+        public int FetchPowerTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform)
+        {
+            analogWaveform = ComputePowerTrace();
+            return 0;
+        }
+
+        internal bool ZeroSpan => _owner.Config(SpanId, 1e6) <= 0;
+
+        internal Spectrum<float> Compute()
+        {
+            var analyzed = _owner.AnalyzedSpectrum;
+            if (analyzed != null)
+            {
+                return new Spectrum<float>(analyzed.GetData(), analyzed.StartFrequency, analyzed.FrequencyIncrement);
+            }
+
+            return _owner.MakeCentredSpectrum(_owner.CentreFrequency, _owner.Config(SpanId, 1e6), RFmxSpecAnMX.TracePoints);
+        }
+
+        internal AnalogWaveform<float> ComputePowerTrace()
+        {
+            return _owner.MakePowerTrace(0, _owner.Config(1085455, 1e-3), _owner.CentreFrequency, _owner.Config(1085452, 1e4));
+        }
+    }
+
+    public sealed class RFmxSpecAnMXSpur
+    {
+        internal RFmxSpecAnMXSpur(RFmxSpecAnMX owner)
+        {
+            Results = new RFmxSpecAnMXSpurResults(owner);
+        }
+
+        public RFmxSpecAnMXSpurResults Results { get; }
+    }
+
+    public sealed class RFmxSpecAnMXSpurResults
+    {
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXSpurResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        /// <summary>
+        /// Fetches the spectrum of the selector's range ("range&lt;i&gt;", else range 0) from its
+        /// start to its stop frequency.
+        /// </summary>
+        public int FetchRangeSpectrumTrace(string selectorString, double timeout, ref Spectrum<float> spectrum)
+        {
+            var range = "range" + Math.Max(0, SelectorString.Index(selectorString, "range"));
+            spectrum = _owner.MakeSpectrum(_owner.Number(range, 1089544, 500e6), _owner.Number(range, 1089545, 1500e6), RFmxSpecAnMX.TracePoints);
+            return 0;
+        }
+    }
+
+    public sealed class RFmxSpecAnMXIM
+    {
+        internal RFmxSpecAnMXIM(RFmxSpecAnMX owner)
+        {
+            Results = new RFmxSpecAnMXIMResults(owner);
+        }
+
+        public RFmxSpecAnMXIMResults Results { get; }
+    }
+
+    public sealed class RFmxSpecAnMXIMResults
+    {
+        private readonly RFmxSpecAnMX _owner;
+
+        internal RFmxSpecAnMXIMResults(RFmxSpecAnMX owner)
+        {
+            _owner = owner;
+        }
+
+        /// <summary>
+        /// Fetches the spectrum over the two fundamental tones and their third-order products,
+        /// with half a tone spacing to spare on each side; every index has the same axis.
+        /// </summary>
+        public int FetchSpectrum(string selectorString, double timeout, int spectrumIndex, ref Spectrum<float> spectrum)
+        {
+            var lower = _owner.Config(1114115, -1e6);
+            var upper = _owner.Config(1114116, 1e6);
+            if (_owner.Config(1114114, 0) == 0)
+            {
+                lower += _owner.CentreFrequency;
+                upper += _owner.CentreFrequency;
+            }
+
+            var spacing = Math.Abs(upper - lower);
+            spectrum = _owner.MakeSpectrum(Math.Min(lower, upper) - 1.5 * spacing, Math.Max(lower, upper) + 1.5 * spacing, RFmxSpecAnMX.TracePoints);
+            return 0;
+        }
+    }
+}
