@@ -41,13 +41,27 @@ namespace SpecAnHost
 
             AttributeDictionary = ByTag(ModeAttributes.Concat(Measurement.Attributes).Concat(Measurement.Results));
             var allMeasurementAttributes = ByTag(ModeAttributes.Concat(measurements.SelectMany(m => m.Attributes.Concat(m.Results))));
-            Overrides = modeFactory.GetAttributesThatOverrideDriverDefault(allMeasurementAttributes, new Dictionary<string, IRepeatedAttributesCollection>()).ToList();
-            QueriedInErroredState = modeFactory.GetAttributesThatNeedToBeQueriedInErroredState(allMeasurementAttributes, AllAttributes).ToList();
+            try
+            {
+                Overrides = modeFactory.GetAttributesThatOverrideDriverDefault(allMeasurementAttributes, new Dictionary<string, IRepeatedAttributesCollection>()).ToList();
+                QueriedInErroredState = modeFactory.GetAttributesThatNeedToBeQueriedInErroredState(allMeasurementAttributes, AllAttributes).ToList();
+            }
+            catch (KeyNotFoundException e)
+            {
+                // Until every measurement has joined the build, the mode names tags no measurement created.
+                ListsError = e.Message;
+                Overrides = new List<IDriverAttribute>();
+                QueriedInErroredState = new List<IDriverAttribute>();
+            }
+
             _overrides = Overrides.ToList();
         }
 
         /// <summary>The attributes that override the driver's defaults, configured on the first configure.</summary>
         public IReadOnlyList<IDriverAttribute> Overrides { get; }
+
+        /// <summary>Why the override and errored-state lists could not be built, or null.</summary>
+        public string ListsError { get; }
 
         /// <summary>The attributes the host queries when the device reports an error.</summary>
         public IReadOnlyList<IDriverAttribute> QueriedInErroredState { get; }

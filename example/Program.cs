@@ -149,6 +149,11 @@ namespace SpecAnHost
             _output.WriteLine("Measurement: " + measurement.Name + " (" + measurement.ShortName + "), " + measurement.Attributes.Count() + " settings, "
                 + measurement.Results.Count() + " results, " + measurement.AttributeCollections.Count() + " setting collections, "
                 + measurement.ResultCollections.Count() + " result collections, " + measurement.Traces.Count() + " traces");
+            if (_host.ListsError != null)
+            {
+                _output.WriteLine("Override and errored-state lists not built: " + _host.ListsError);
+            }
+
             _output.WriteLine("Attributes overriding driver defaults: " + string.Join(", ", _host.Overrides.Select(a => a.Tag)));
             _output.WriteLine("Attributes queried in errored state: " + string.Join(", ", _host.QueriedInErroredState.Select(a => a.Tag)));
             _output.WriteLine("Data capture tags: " + string.Join(", ", _host.ModeFactory.GetDataCaptureConfigurationAttributesTag().Concat(measurement.GetDataCaptureConfigurationAttributesTag())));

@@ -107,6 +107,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             IsAuthored = driverOperations.TryGetAttributeAuthorship(selectorString, Identifier, out var author) && author == global::NationalInstruments.RFmx.InstrMX.RFmxInstrMXAttributeAuthor.RFmx;
         }
 
+        /// <summary>The units the units checker last derived from the other attributes.</summary>
+        protected IUnits DerivedUnits { get; private set; }
+
         public virtual void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities)
         {
             StateChecker.CheckState(attributes, deviceCapabilities, out var visible, out var enabled);
@@ -114,6 +117,23 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             Enabled = enabled;
             StateChecker.CheckAvailability(deviceCapabilities, out var available);
             Available = available;
+            if (UnitsChecker != null)
+            {
+                UnitsChecker.CheckUnits(attributes, deviceCapabilities, out var units);
+                DerivedUnits = units;
+            }
+        }
+
+        /// <summary>The units to write after the value: the derived ones, else what the checker gives alone.</summary>
+        protected IUnits CurrentUnits()
+        {
+            if (DerivedUnits != null || UnitsChecker == null)
+            {
+                return DerivedUnits ?? Units.None;
+            }
+
+            UnitsChecker.CheckUnits(Enumerable.Empty<IDriverAttribute>(), null, out var units);
+            return units;
         }
 
         public virtual void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, IDeviceCapabilities deviceCapabilities, IDriverOperations driverOperations)
@@ -232,12 +252,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public override string FormattedValue
         {
-            get
-            {
-                IUnits units = Units.None;
-                UnitsChecker?.CheckUnits(Enumerable.Empty<IDriverAttribute>(), null, out units);
-                return (_formatter ?? new PrecisionFormatter(6, DoubleFormattingMode.ArbitraryPrecision)).Format(CurrentValue, units);
-            }
+            get => (_formatter ?? new PrecisionFormatter(6, DoubleFormattingMode.ArbitraryPrecision)).Format(CurrentValue, CurrentUnits());
         }
 
         protected override double Parse(string text) => double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
@@ -471,8 +486,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         {
             get
             {
-                IUnits units = Units.None;
-                UnitsChecker?.CheckUnits(Enumerable.Empty<IDriverAttribute>(), null, out units);
+                var units = CurrentUnits();
                 var formatter = _formatter ?? new PrecisionFormatter(6, DoubleFormattingMode.ArbitraryPrecision);
                 return "[" + string.Join(", ", (CurrentValue ?? new double[0]).Select(v => formatter.Format(v, units))) + "]";
             }

@@ -40,11 +40,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities)
         {
             base.CheckState(attributes, deviceCapabilities);
-            if (UnitsChecker != null)
-            {
-                UnitsChecker.CheckUnits(attributes, deviceCapabilities, out var units);
-                YAxisUnits = units;
-            }
+            YAxisUnits = DerivedUnits;
         }
 
         /// <summary>The selector string of this trace, with the fetch actions (snapshot results).</summary>
