@@ -47,6 +47,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute sizeAttribute, IDriverAttribute indexAttribute, CreateInstanceDelegate createInstanceDelegate)
             => new RepeatedAttributesCollection(sizeAttribute, indexAttribute, createInstanceDelegate);
+
+        /// <summary>Form of Pavt/Internal/MeasurementTraces.cs.</summary>
+        public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute sizeAttribute, IDriverAttribute indexerAttribute, CreateInstanceDelegate createInstanceDelegate, short? callingForm2 = null)
+            => new RepeatedAttributesCollection(sizeAttribute, indexerAttribute, createInstanceDelegate);
     }
 
     public static class RepeatedAttributeGroupFactory

@@ -1,4 +1,5 @@
 using System.Linq;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Pavt.Internal
 {
