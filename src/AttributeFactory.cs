@@ -16,12 +16,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         /// Builds the AM-PM reference waveform download flag, tying it to the file path, idle
         /// duration and signal type attributes it draws its settings from.
         /// </summary>
-        public static IRFmxAttribute CreateAMPMDownloadWaveformAttribute(AttributeAccess controllerModeAccess, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool configureToRFmx, bool resultOnlyUsage, string label, string tag, string grouping, IStateChecker stateChecker, bool value, InstrumentFramework.RFSigAn.IDriverAttribute filePathAttribute, InstrumentFramework.RFSigAn.IDriverAttribute idleDurationPresentAttribute, InstrumentFramework.RFSigAn.IDriverAttribute signalTypeAttribute, ConfigureAMPMReferenceWaveformDelegate configureAMPMReferenceWaveform)
+        public static IRFmxAttribute CreateAMPMDownloadWaveformAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> instrumentTypes, bool hidden, bool readOnly, string name, string attributeId, string folder, IStateChecker stateChecker, bool resetDefault, InstrumentFramework.RFSigAn.IDriverAttribute filePath, InstrumentFramework.RFSigAn.IDriverAttribute useWaveformIdleDurations, InstrumentFramework.RFSigAn.IDriverAttribute signalType, ConfigureAMPMReferenceWaveformDelegate configureReferenceWaveform)
         {
             // The selector dictionary is wrapped in a DefaultSelectorStringBuilder so every
             // attribute resolves its driver selector the same way.
-            var defaultSelectorStringBuilder = new DefaultSelectorStringBuilder(selectorString);
-            return new AMPMDownloadWaveformAttribute(controllerModeAccess, updateBehavior, identifier, defaultSelectorStringBuilder, configureToRFmx, resultOnlyUsage, label, tag, grouping, stateChecker, value, filePathAttribute, idleDurationPresentAttribute, signalTypeAttribute, configureAMPMReferenceWaveform);
+            var defaultSelectorStringBuilder = new DefaultSelectorStringBuilder(instrumentTypes);
+            return new AMPMDownloadWaveformAttribute(access, updateBehavior, identifier, defaultSelectorStringBuilder, hidden, readOnly, name, attributeId, folder, stateChecker, resetDefault, filePath, useWaveformIdleDurations, signalType, configureReferenceWaveform);
         }
 
         /// <summary>

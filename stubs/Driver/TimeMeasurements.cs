@@ -327,7 +327,7 @@ namespace NationalInstruments.RFmx.SpecAnMX
 
     public sealed class RFmxSpecAnMXAmpmConfiguration
     {
-        internal ComplexWaveform<ComplexSingle> ReferenceWaveform { get; private set; }
+        public ComplexWaveform<ComplexSingle> ReferenceWaveform { get; private set; }
 
         /// <summary>
         /// Keeps the reference waveform for the AMPM fetches.

@@ -211,6 +211,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             _visibleValue = isAutoBehaviorVisible;
         }
 
+        /// <summary>Form of AMPM's carrier collections: visible while the switch is not the inverted value.</summary>
+        public AutoAttributeBasedVisibilityStateChecker(string driverTag, bool invertAttributeValue, short? callingForm2 = null)
+            : this(driverTag, !invertAttributeValue)
+        {
+        }
+
         public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled)
         {
             var auto = Find(attributes, _autoTag);

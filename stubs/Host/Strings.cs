@@ -6,6 +6,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn.Resources
     {
         public static string ACP => "ACP";
         public static string AMPM => "AMPM";
+        public static string AMtoAMTraceLabel => "AM to AM";
+        public static string AMtoPMTraceLabel => "AM to PM";
         public static string AbsoluteMask => "Absolute Mask";
         public static string AdjacentChannelPower => "Adjacent Channel Power";
         public static string CCDF => "CCDF";

@@ -269,7 +269,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.AMPM.Internal
         private readonly static Dictionary<string, IList<string>> _tier2GroupAttributesDictionary = new Dictionary<string, IList<string>>
         {
             { Strings.AMAMCurveFitGroupLabel, _tier2AMtoAMCurveFitTags.Select(x => x.ToString()).ToList() },
-            { Strings.AMPMCurveFitGroupLabel, _tier2AMtoPMCurveFitTags.Select(x => x.ToString()).ToList() },
+            { "AM to PM " + Strings.AMPMCurveFitGroupLabel, _tier2AMtoPMCurveFitTags.Select(x => x.ToString()).ToList() },
             { Strings.AMPMThresholdGroupLabel, _tier2ThresholdTags.Select(x => x.ToString()).ToList() },
             { Strings.AMPMEqualizerGroupLabel, _tier2EqualizerTags.Select(x => x.ToString()).ToList() },
             { Strings.AMPMAveragingGroupLabel, _tier2AveragingTags.Select(x => x.ToString()).ToList() },
