@@ -140,6 +140,13 @@ namespace SpecAnHost
             var attribute = Find(tag) ?? throw new ArgumentException("no attribute " + tag);
             if (attribute is ActionAttribute action)
             {
+                var builder = new SettingsPanelBuilder();
+                if (action.CustomVisualStrategy != null)
+                {
+                    // The button sits on the measurement's panel, which hands its strategy the panel's builder.
+                    ((IMeasurementSettingsPanelSingleMeasurement)Measurement.SettingsPanel).CreateTier1ViewModelAttributes(builder, AttributeDictionary, CollectionDictionary);
+                }
+
                 if (action.CustomVisualStrategy?.ToExecute != null)
                 {
                     action.CustomVisualStrategy.ToExecute();
@@ -148,6 +155,9 @@ namespace SpecAnHost
                 {
                     action.Execute();
                 }
+
+                // The user confirms each pop-up the action opened; its last field is the download flag.
+                builder.Popups.ForEach(popup => popup.Last().SetValueFromText("True", AllAttributes));
             }
             else
             {
@@ -200,6 +210,12 @@ namespace SpecAnHost
             ModeOperations.Initiate();
             ModeOperations.WaitForMeasurementComplete(10.0, null);
             var attributes = AllAttributes;
+            foreach (var collection in Measurement.ResultCollections)
+            {
+                // A result collection has as many groups as its count says, so the count is read first.
+                collection.CountAttribute.Query(DriverOperations);
+            }
+
             foreach (var result in Measurement.Results.Concat(Measurement.ResultCollections.SelectMany(Flatten)))
             {
                 result.Query(DriverOperations);

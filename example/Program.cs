@@ -101,6 +101,11 @@ namespace SpecAnHost
                 host.CheckStates();
                 host.Configure();
                 output.WriteLine("action " + action + " done; reference level now " + host.QueryAttribute(AttributeTag.ReferenceLevel.ToString()).FormattedValue);
+                var referenceWaveform = session.GetSpecAnSignalConfiguration().Ampm.Configuration.ReferenceWaveform;
+                if (referenceWaveform != null || action == AttributeTag.AMPM_LoadReferenceWaveformActionButton.ToString())
+                {
+                    output.WriteLine("device's AMPM reference waveform: " + (referenceWaveform == null ? "none" : referenceWaveform.SampleCount + " samples"));
+                }
             }
 
             report.Panels();
