@@ -94,10 +94,16 @@ namespace SpecAnHost
         /// <summary>Loads the plug-in's mode factory whose metadata names "SpecAn".</summary>
         public static IModeFactory LoadModeFactory()
         {
-            var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
-            return container.GetExports<IModeFactory, IModeFactoryInformation>()
-                .First(export => export.Metadata.ModeName == "SpecAn").Value;
+            // Mono's MEF builds its metadata views unsafely across threads (tests run in parallel).
+            lock (MefLock)
+            {
+                var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
+                return container.GetExports<IModeFactory, IModeFactoryInformation>()
+                    .First(export => export.Metadata.ModeName == "SpecAn").Value;
+            }
         }
+
+        private static readonly object MefLock = new object();
 
         /// <summary>The attribute with a tag; with an index, the one in that instance of its repeated collection.</summary>
         public IDriverAttribute Find(string tag, int? index = null)

@@ -35,7 +35,7 @@ namespace NationalInstruments.RFmx.SpecAnMX
 
         /// <summary>
         /// Fetches the spectrum over one channel: the carriers first, then the lower and upper
-        /// channel of each offset.
+        /// channel of each enabled offset.
         /// </summary>
         public int FetchAbsolutePowersTrace(string selectorString, double timeout, int traceIndex, ref Spectrum<float> spectrum)
         {
@@ -78,6 +78,11 @@ namespace NationalInstruments.RFmx.SpecAnMX
             for (var i = 0; i < offsets; i++)
             {
                 var offset = "offset" + i;
+                if (_owner.Number(offset, 1052681, 1) == 0)
+                {
+                    continue;
+                }
+
                 var frequency = _owner.Number(offset, 1052682, 1e6);
                 var bandwidth = _owner.Number(offset, 1052686, 1e6);
                 channels.Add((lowest - frequency, bandwidth));

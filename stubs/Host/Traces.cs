@@ -336,8 +336,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             => new Trace(name, visibilityString, new[] { frequencyDataSource }, new[] { startFrequencySource, binWidthSource }, attributesDeterminingTraceAvailability, cacheIndex);
 
         public static ITrace CreateAcpTrace(IDriverAttribute spectrum, IDriverAttribute absolutePowers, IDriverAttribute centerFrequency, IDriverAttribute referenceLevel,
-            IEnumerable<IDriverAttribute> availability, IDriverAttribute powerUnits, bool useV2Name, IMarkerCollection markerCollection, int markerTraceIndex, string traceLabel, string key)
-            => new Trace(traceLabel, key, new[] { spectrum, absolutePowers }, new[] { centerFrequency, referenceLevel, powerUnits }, availability, markerTraceIndex);
+            IEnumerable<IDriverAttribute> availability, IDriverAttribute powerUnits, bool useV2Name, IMarkerCollection markerCollection, int stackOrder, string traceLabel, string key)
+            => new Trace(traceLabel, key, new[] { spectrum, absolutePowers }, new[] { centerFrequency, referenceLevel, powerUnits }, availability, stackOrder);
 
         public static ITrace CreateSemTrace(IDriverAttribute spectrum, IDriverAttribute absoluteMask, IDriverAttribute relativeMask, IDriverAttribute centerFrequency,
             IDriverAttribute referenceLevel, IEnumerable<IDriverAttribute> availability, IDriverAttribute powerUnits, bool useV2Name, IMarkerCollection markerCollection,
