@@ -169,15 +169,13 @@ namespace NationalInstruments.RFmx.SpecAnMX
     }
 
     /// <summary>
-    /// The plug-in names the SEM carrier and offset frequency ids only through constants it does
-    /// not define, so the axis follows its defaults: a carrier 2 MHz wide, then one offset band
-    /// 1 MHz wide per stored number of offsets (id 1081355) on each side.
+    /// SEM over the configured carriers (frequency relative to the centre frequency, channel and
+    /// integration bandwidth) and offset segments (start and stop measured from the outermost
+    /// carrier, sideband, absolute and relative limits), the plug-in's defaults where nothing is stored.
     /// </summary>
     public sealed class RFmxSpecAnMXSemResults
     {
-        private const double CarrierHalfWidth = 1e6;
-        private const double AbsoluteLimit = -10.0;
-        private const double RelativeLimit = -20.0;
+        private const double Couple = 1;
 
         private readonly RFmxSpecAnMX _owner;
 
@@ -193,38 +191,110 @@ namespace NationalInstruments.RFmx.SpecAnMX
         }
 
         /// <summary>
-        /// The absolute limit over the offset bands; no limit (NaN) over the carrier.
+        /// The absolute limit line over each enabled segment; no limit (NaN) elsewhere.
         /// </summary>
         public int FetchAbsoluteMaskTrace(string selectorString, double timeout, ref Spectrum<float> spectrum)
         {
-            spectrum = Mask(AbsoluteLimit);
+            spectrum = Mask(RFmxSpecAnAttributeID.SemOffsetAbsoluteLimitMode, 1, RFmxSpecAnAttributeID.SemOffsetAbsoluteLimitStart, -10, RFmxSpecAnAttributeID.SemOffsetAbsoluteLimitStop, -10, 0);
             return 0;
         }
 
         /// <summary>
-        /// The carrier's power plus the relative limit over the offset bands.
+        /// The carrier power plus the relative limit line over each enabled segment; NaN elsewhere.
         /// </summary>
         public int FetchRelativeMaskTrace(string selectorString, double timeout, ref Spectrum<float> spectrum)
         {
-            var carrierPower = _owner.InBand(_owner.CentreFrequency, 2 * CarrierHalfWidth) ? _owner.TonePower : RFmxInstrMX.NoiseFloor;
-            spectrum = Mask(carrierPower + RelativeLimit);
+            var carrierPower = Carriers().Any(c => c.Enabled && _owner.InBand(_owner.CentreFrequency + c.Offset, c.IntegrationBandwidth)) ? _owner.TonePower : RFmxInstrMX.NoiseFloor;
+            spectrum = Mask(RFmxSpecAnAttributeID.SemOffsetRelativeLimitMode, 0, RFmxSpecAnAttributeID.SemOffsetRelativeLimitStart, -20, RFmxSpecAnAttributeID.SemOffsetRelativeLimitStop, -30, carrierPower);
             return 0;
         }
 
+        /// <summary>
+        /// The spectrum from the outermost carrier's channel edge or segment stop on each side.
+        /// </summary>
         internal Spectrum<float> Compute()
         {
-            var halfSpan = CarrierHalfWidth * (1 + Math.Max(0, _owner.Config(1081355, 1)));
-            return _owner.MakeCentredSpectrum(_owner.CentreFrequency, 2 * halfSpan, RFmxSpecAnMX.TracePoints);
+            var carriers = Carriers();
+            var low = carriers.Min(c => c.Offset - c.ChannelBandwidth / 2);
+            var high = carriers.Max(c => c.Offset + c.ChannelBandwidth / 2);
+            foreach (var (start, stop, _) in Segments())
+            {
+                low = Math.Min(low, Math.Min(start, stop));
+                high = Math.Max(high, Math.Max(start, stop));
+            }
+
+            return _owner.MakeSpectrum(_owner.CentreFrequency + low, _owner.CentreFrequency + high, RFmxSpecAnMX.TracePoints);
         }
 
-        private Spectrum<float> Mask(double limit)
+        private List<(bool Enabled, double Offset, double IntegrationBandwidth, double ChannelBandwidth)> Carriers()
+        {
+            var carriers = new List<(bool, double, double, double)>();
+            for (var i = 0; i < Math.Max(1, (int)_owner.Config(RFmxSpecAnAttributeID.SemCarrierCount, 1)); i++)
+            {
+                var carrier = "carrier" + i;
+                carriers.Add((_owner.Number(carrier, 1081347, 1) != 0, _owner.Number(carrier, RFmxSpecAnAttributeID.SemCarrierFrequency, 0),
+                    _owner.Number(carrier, RFmxSpecAnAttributeID.SemCarrierIntegrationBandwidth, 2e6), _owner.Number(carrier, RFmxSpecAnAttributeID.SemCarrierChannelBandwidth, 2e6)));
+            }
+
+            return carriers;
+        }
+
+        /// <summary>
+        /// The enabled segments relative to the centre frequency, from the edge at the segment's
+        /// start to the edge at its stop, on the sides its sideband names (0 lower, 1 upper, 2 both).
+        /// </summary>
+        private IEnumerable<(double Start, double Stop, string Offset)> Segments()
+        {
+            var carriers = Carriers();
+            var lowest = carriers.OrderBy(c => c.Offset).First();
+            var highest = carriers.OrderBy(c => c.Offset).Last();
+            for (var i = 0; i < (int)_owner.Config(RFmxSpecAnAttributeID.SemOffsetCount, 1); i++)
+            {
+                var offset = "offset" + i;
+                if (_owner.Number(offset, RFmxSpecAnAttributeID.SemOffsetEnabled, 1) == 0)
+                {
+                    continue;
+                }
+
+                var start = _owner.Number(offset, RFmxSpecAnAttributeID.SemOffsetStartFrequency, 1e6);
+                var stop = _owner.Number(offset, RFmxSpecAnAttributeID.SemOffsetStopFrequency, 2e6);
+                var fromCarrierEdge = _owner.Number(offset, RFmxSpecAnAttributeID.SemOffsetFrequencyDefinition, 0) >= 2;
+                var sideband = _owner.Number(offset, RFmxSpecAnAttributeID.SemOffsetSideband, 2);
+                if (sideband != 1)
+                {
+                    var edge = lowest.Offset - (fromCarrierEdge ? lowest.ChannelBandwidth / 2 : 0);
+                    yield return (edge - start, edge - stop, offset);
+                }
+
+                if (sideband != 0)
+                {
+                    var edge = highest.Offset + (fromCarrierEdge ? highest.ChannelBandwidth / 2 : 0);
+                    yield return (edge + start, edge + stop, offset);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A limit line over the segments on the spectrum's axis: from the segment's limit at its
+        /// start to its limit at its stop (the start limit throughout when the mode couples them),
+        /// plus the reference; NaN outside every segment.
+        /// </summary>
+        private Spectrum<float> Mask(int modeId, double defaultMode, int startId, double defaultStart, int stopId, double defaultStop, double reference)
         {
             var axis = Compute();
-            var data = new float[axis.SampleCount];
-            for (var i = 0; i < data.Length; i++)
+            var data = Enumerable.Repeat(float.NaN, axis.SampleCount).ToArray();
+            foreach (var (start, stop, offset) in Segments())
             {
-                var frequency = axis.StartFrequency + i * axis.FrequencyIncrement;
-                data[i] = Math.Abs(frequency - _owner.CentreFrequency) < CarrierHalfWidth ? float.NaN : (float)limit;
+                var limitStart = _owner.Number(offset, startId, defaultStart);
+                var limitStop = _owner.Number(offset, modeId, defaultMode) == Couple ? limitStart : _owner.Number(offset, stopId, defaultStop);
+                for (var i = 0; i < data.Length; i++)
+                {
+                    var position = (axis.StartFrequency + i * axis.FrequencyIncrement - _owner.CentreFrequency - start) / (stop - start);
+                    if (position >= 0 && position <= 1)
+                    {
+                        data[i] = (float)(reference + limitStart + position * (limitStop - limitStart));
+                    }
+                }
             }
 
             return new Spectrum<float>(data, axis.StartFrequency, axis.FrequencyIncrement);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.RFmx.SpecAnMX;
 using Range = NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Range;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
