@@ -210,6 +210,8 @@ namespace SpecAnHost
             CheckStates();
             foreach (var trace in Measurement.DefaultVisibleTraces ?? Enumerable.Empty<ITrace>())
             {
+                // A record trace holds as many records as the device acquired.
+                trace.Records?.CountAttribute.Query(DriverOperations);
                 foreach (var data in trace.DataAttributes.Where(d => d != null))
                 {
                     data.CheckState(attributes, null);
@@ -218,6 +220,22 @@ namespace SpecAnHost
             }
 
             Markers.UpdateMarkers(DriverOperations);
+        }
+
+        /// <summary>
+        /// Asks a record trace for the record one past its count, as a user selecting a record the
+        /// device did not acquire, and returns that record's data; the count is put back after.
+        /// </summary>
+        public object QueryPastLastRecord(ITrace trace)
+        {
+            var count = trace.Records.CountAttribute;
+            var records = Convert.ToInt64(count.Value, CultureInfo.InvariantCulture);
+            count.SetValueFromText((records + 1).ToString(CultureInfo.InvariantCulture), AllAttributes);
+            var data = trace.Records.Instances.Last().Attributes.Single();
+            data.CheckState(AllAttributes, null);
+            data.Query(DriverOperations);
+            count.SetValueFromText(records.ToString(CultureInfo.InvariantCulture), AllAttributes);
+            return data.Value;
         }
 
         /// <summary>Reads one attribute back from the device.</summary>

@@ -217,9 +217,16 @@ namespace SpecAnHost
             foreach (var trace in _host.Measurement.DefaultVisibleTraces ?? Enumerable.Empty<ITrace>())
             {
                 _output.WriteLine("Trace " + trace.Name + " (" + trace.Key + ")");
+                var records = trace.Records?.Instances;
                 foreach (var data in trace.DataAttributes.Where(d => d != null))
                 {
-                    _output.WriteLine("  " + data.Tag + ": " + Summary(data.Value));
+                    var index = records == null ? string.Empty : "[" + records.TakeWhile(r => !r.Attributes.Contains(data)).Count() + "]";
+                    _output.WriteLine("  " + data.Tag + index + ": " + Summary(data.Value));
+                }
+
+                if (trace.Records?.CountAttribute.Tag == AttributeTag.IQ_NumberofRecords.ToString())
+                {
+                    _output.WriteLine("  record " + records.Count + " (past the count): " + Summary(_host.QueryPastLastRecord(trace)));
                 }
             }
 
@@ -283,10 +290,13 @@ namespace SpecAnHost
                     return Summary(points.Samples.Select(p => (p.X, p.Y)).ToList());
                 case GenericWaveform<ComplexSingle> complex:
                     var samples = complex.GetData();
-                    return samples.Length + " samples, first " + string.Join(" ", samples.Take(3).Select(s => "(" + s.Real.ToString("G4", CultureInfo.InvariantCulture) + ", " + s.Imaginary.ToString("G4", CultureInfo.InvariantCulture) + ")"));
+                    var timing = complex.ExtendedProperties.TryGetValue("PrecisionWaveformTiming", out var t) ? (PrecisionWaveformTiming)t : null;
+                    return samples.Length + " samples"
+                        + (timing == null ? string.Empty : string.Format(CultureInfo.InvariantCulture, ", t {0:G6} to {1:G6} s", timing.Start, timing.Start + samples.Length * timing.Increment))
+                        + ", first " + string.Join(" ", samples.Take(3).Select(s => "(" + s.Real.ToString("G4", CultureInfo.InvariantCulture) + ", " + s.Imaginary.ToString("G4", CultureInfo.InvariantCulture) + ")"));
                 case System.Collections.IEnumerable many:
                     var parts = many.Cast<object>().Select(Summary).ToList();
-                    return parts.Count + " parts: " + string.Join("; ", parts);
+                    return parts.Count == 0 ? "no data" : parts.Count + " parts: " + string.Join("; ", parts);
                 default:
                     return data.ToString();
             }

@@ -283,6 +283,9 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         /// <summary>Stand-in: the marker trace number that points markers at this trace, or -1.</summary>
         long MarkerTraceIndex { get; }
+
+        /// <summary>Stand-in: the record or segment collection whose instances hold the data, or null.</summary>
+        IRepeatedAttributesCollection Records { get; }
     }
 
     internal sealed class Trace : ITrace
@@ -307,6 +310,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         public string Key { get; }
         public IEnumerable<IDriverAttribute> AxisAttributes { get; }
         public long MarkerTraceIndex { get; }
+        public IRepeatedAttributesCollection Records => _collection;
 
         public IEnumerable<IDriverAttribute> DataAttributes
             => _collection == null ? _dataAttributes : _collection.Instances.SelectMany(group => group.Attributes).ToList();
