@@ -35,7 +35,9 @@ namespace SpecAnHost
                 .ToList();
             Markers = modeFactory.CreateModeMarkerCollection();
             var measurements = modeFactory.CreateMeasurements(ModeAttributes, Markers, creationInfo).ToList();
-            Measurement = measurements.FirstOrDefault(m => Matches(m, measurementName))
+            // A measurement is found by its name, its short name or the name its factory is exported under.
+            var exported = factory.MeasurementFactories.FirstOrDefault(f => string.Equals(f.Metadata.MeasurementName, measurementName, StringComparison.OrdinalIgnoreCase));
+            Measurement = measurements.FirstOrDefault(m => Matches(m, measurementName) || (exported != null && Matches(m, exported.Value.MeasurementName)))
                 ?? throw new ArgumentException("No measurement named '" + measurementName + "'; the mode offers " + string.Join(", ", measurements.Select(m => m.Name + " (" + m.ShortName + ")")));
             measurements.ForEach(m => m.Build(creationInfo));
 
@@ -132,9 +134,27 @@ namespace SpecAnHost
             return attribute == null ? "no attribute " + Describe(tag, index) : attribute.SetValueFromText(value, AllAttributes);
         }
 
-        /// <summary>Puts a result on the device as the instrument would have measured it.</summary>
+        /// <summary>
+        /// Selects the measurement as a user picking it does: enables it and configures the device.
+        /// </summary>
+        public void Select()
+        {
+            Measurement.MeasurementEnabledAttribute.SetValueFromText("True", AllAttributes);
+            CheckStates();
+            Configure();
+        }
+
+        /// <summary>
+        /// Puts a result on the device as the instrument would have measured it. A repeated result
+        /// past the instances there are is found after the result counts are read from the device.
+        /// </summary>
         public void PutReading(string tag, int? index, double value)
         {
+            if (Find(tag, index) == null)
+            {
+                Measurement.ResultCollections.ForEach(collection => collection.CountAttribute.Query(DriverOperations));
+            }
+
             var attribute = Find(tag, index) as IRFmxAttribute ?? throw new ArgumentException("no result " + Describe(tag, index));
             ModeOperations.GetSelectorString(attribute.SelectorStringDictionary, out var selectorString);
             Session.SetAttributeValue(selectorString, attribute.Identifier, value);

@@ -79,6 +79,7 @@ namespace SpecAnHost
             }
             var report = new Report(host, output);
             report.Created();
+            host.Select();
 
             foreach (var setting in settings)
             {
