@@ -219,7 +219,7 @@ namespace SpecAnHost
                 _output.WriteLine("Trace " + trace.Name + " (" + trace.Key + ")");
                 foreach (var data in trace.DataAttributes.Where(d => d != null))
                 {
-                    _output.WriteLine("  " + data.Tag + ": " + Summary(data.Value));
+                    _output.WriteLine("  " + data.Tag + ": " + Summary(data.Value) + (data.Visible ? string.Empty : " (hidden)"));
                 }
             }
 

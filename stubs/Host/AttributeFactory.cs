@@ -44,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         /// <summary>The reference level in the measurement's power units.</summary>
         public static IDriverAttribute CreateReferenceLevelInPowerUnitAttribute(IDictionary<string, int> selectorString, string tag, string folder, int rfArbIdReferenceLevel, int rfArbIdPowerUnit)
-            => DoubleCore(AttributeAccess.Read, UpdateBehavior.None, rfArbIdReferenceLevel, selectorString, "Reference Level", tag, folder, null, 0, new DefaultMetricUnitsChecker(Units.DBm), null, new PowerLevelFormatter());
+            => new ReferenceLevelInPowerUnitAttribute(selectorString, tag, folder, rfArbIdReferenceLevel, rfArbIdPowerUnit);
 
         public static IDriverAttribute CreateSelectedPathAttribute(int identifier, IDictionary<string, int> selectorString, string tag, string label, IStateChecker stateChecker)
             => new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.None, identifier, new DefaultSelectorStringBuilder(selectorString), true, label, tag, string.Empty, stateChecker, string.Empty);
@@ -52,11 +52,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         /// <summary>Start of a start / stop pair that the device keeps as centre frequency and span.</summary>
         public static IDriverAttribute CreateStartFrequencyAttribute(IDictionary<string, int> selectorString, string label, string tag, string folder, string otherTag,
             int rfArbIdStart, int rfArbIdStop, IRangeChecker<double> rangeChecker, ValueFormatter formatter)
-            => DoubleCore(AttributeAccess.ReadWrite, UpdateBehavior.None, 0, selectorString, label, tag, folder, null, 0, new DefaultMetricUnitsChecker(Units.Hertz), rangeChecker, formatter);
+            => new StartStopFrequencyAttribute(true, selectorString, label, tag, folder, otherTag, rfArbIdStart, rfArbIdStop, rangeChecker, formatter);
 
         public static IDriverAttribute CreateStopFrequencyAttribute(IDictionary<string, int> selectorString, string label, string tag, string folder, string otherTag,
             int rfArbIdStart, int rfArbIdStop, IRangeChecker<double> rangeChecker, ValueFormatter formatter)
-            => DoubleCore(AttributeAccess.ReadWrite, UpdateBehavior.None, 0, selectorString, label, tag, folder, null, 0, new DefaultMetricUnitsChecker(Units.Hertz), rangeChecker, formatter);
+            => new StartStopFrequencyAttribute(false, selectorString, label, tag, folder, otherTag, rfArbIdStart, rfArbIdStop, rangeChecker, formatter);
 
         public static IDriverAttribute CreateTriggerTypeAttribute(int identifier, IDictionary<string, int> selectorString, string tag, string folder, int defaultValue,
             int digitalEdgeTriggerSourceAttribute, int iqPowerEdgeTriggerLevelAttribute)
