@@ -91,12 +91,20 @@ namespace SpecAnHost
                 .Concat(Measurement.Traces.SelectMany(t => t.DataAttributes))
                 .Where(a => a != null).Distinct().ToList();
 
-        /// <summary>Loads the plug-in's mode factory whose metadata names "SpecAn".</summary>
+        private static readonly object CompositionLock = new object();
+
+        /// <summary>
+        /// Loads the plug-in's mode factory whose metadata names "SpecAn". One load at a time: Mono's
+        /// emitting of the metadata view is not thread-safe, and tests load in parallel.
+        /// </summary>
         public static IModeFactory LoadModeFactory()
         {
-            var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
-            return container.GetExports<IModeFactory, IModeFactoryInformation>()
-                .First(export => export.Metadata.ModeName == "SpecAn").Value;
+            lock (CompositionLock)
+            {
+                var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
+                return container.GetExports<IModeFactory, IModeFactoryInformation>()
+                    .First(export => export.Metadata.ModeName == "SpecAn").Value;
+            }
         }
 
         /// <summary>The attribute with a tag; with an index, the one in that instance of its repeated collection.</summary>

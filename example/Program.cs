@@ -223,12 +223,12 @@ namespace SpecAnHost
                 }
             }
 
-            foreach (var marker in _host.Markers.Instances)
+            foreach (var (marker, index) in _host.Markers.Instances.Select((m, i) => (m, i)))
             {
                 var type = marker.Attributes.First(a => a.Tag == AttributeTag.Marker_Type.ToString());
                 if (type.FormattedValue != "Off")
                 {
-                    _output.WriteLine("Marker " + type.FormattedValue + ": X " + Value(marker, AttributeTag.Marker_X_Location) + ", Y " + Value(marker, AttributeTag.Marker_Y_Location));
+                    _output.WriteLine("Marker " + index + " " + type.FormattedValue + " (" + Value(marker, AttributeTag.Marker_Peak_Search) + (type.Enabled ? string.Empty : ", its trace is not shown") + "): X " + Value(marker, AttributeTag.Marker_X_Location) + ", Y " + Value(marker, AttributeTag.Marker_Y_Location));
                 }
             }
         }

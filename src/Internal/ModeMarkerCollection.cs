@@ -220,7 +220,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                         { MarkerPeakSearch.NoPeakSearch,            "Do Nothing"    },
                         { MarkerPeakSearch.Peak,                    "Peak Search"   },
                         { MarkerPeakSearch.NextPeakToTheLeft,       "Next Left"     },
-                        { MarkerPeakSearch.NextMinimumPeakToTheLeft,"Next Left"     },
+                        { MarkerPeakSearch.NextMinimumPeakToTheLeft,"Next Minimum Left" },
                         { MarkerPeakSearch.NextPeakToTheRight,      "Next Right"    },
                     },
                     defaultValue: MarkerPeakSearch.NoPeakSearch,

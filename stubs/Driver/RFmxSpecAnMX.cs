@@ -13,6 +13,8 @@ namespace NationalInstruments.RFmx.SpecAnMX
     {
         private const int SelectedPortsId = 1052669;
         private const int SpectrumEnabledId = 1085440;
+        private const int TriggerTypeId = 1048580;
+        private const int SoftwareTrigger = 3;
 
         private readonly List<string> _resultNames = new List<string>();
         private readonly List<string> _cachedNames = new List<string>();
@@ -80,6 +82,11 @@ namespace NationalInstruments.RFmx.SpecAnMX
         internal string ActiveResultName { get; private set; } = string.Empty;
 
         internal int ResultCount => _resultNames.Count;
+
+        /// <summary>
+        /// The result of a measurement initiated with a software trigger that has not come yet.
+        /// </summary>
+        internal string PendingResultName { get; private set; }
 
         /// <summary>
         /// An I/Q waveform handed to AnalyzeIQ1Waveform, fetched by the next I/Q fetch in place
@@ -170,12 +177,20 @@ namespace NationalInstruments.RFmx.SpecAnMX
 
         /// <summary>
         /// Commits, records the result name as the active one and marks it done: the simulated
-        /// input needs no acquisition time.
+        /// input needs no acquisition time. With a software trigger it waits for the trigger.
         /// </summary>
         public int Initiate(string selectorString, string resultName)
         {
             AnalyzedIQ = null;
             AnalyzedSpectrum = null;
+            PendingResultName = null;
+            if (Config(TriggerTypeId, 0) == SoftwareTrigger)
+            {
+                State = RFmxInstrMXSignalConfigurationState.Committed;
+                PendingResultName = resultName ?? string.Empty;
+                return 0;
+            }
+
             Complete(resultName);
             return 0;
         }
@@ -202,17 +217,30 @@ namespace NationalInstruments.RFmx.SpecAnMX
         public int CheckMeasurementStatus(string selectorString, out bool isDone)
         {
             var name = SelectorString.ResultName(selectorString);
-            isDone = _resultNames.Contains(name) || _cachedNames.Contains(name);
+            isDone = name != PendingResultName && (_resultNames.Contains(name) || _cachedNames.Contains(name));
             return 0;
         }
 
+        /// <summary>
+        /// Drops a measurement still waiting for its trigger.
+        /// </summary>
         public int AbortMeasurements(string selectorString)
         {
+            PendingResultName = null;
             return 0;
         }
 
+        /// <summary>
+        /// Completes the measurement waiting for a software trigger.
+        /// </summary>
         public int SendSoftwareEdgeTrigger()
         {
+            if (PendingResultName != null)
+            {
+                Complete(PendingResultName);
+                PendingResultName = null;
+            }
+
             return 0;
         }
 

@@ -393,22 +393,31 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     }
 
     /// <summary>Shows a marker's settings while the marker is not off.</summary>
+    /// <summary>A marker's type can be set while the trace its Trace attribute names is shown.</summary>
     public class MarkerTypeStateChecker : BaseEnabledStateChecker
     {
-        private readonly string _typeTag;
+        private readonly string _markerTraceTag;
         private readonly IDictionary<string, int> _selector;
+        private readonly Dictionary<long, string> _markerTraceToTraceTag;
 
-        public MarkerTypeStateChecker(string typeTag, IDictionary<string, int> selector, Dictionary<long, string> markerTraceToTraceTag)
+        public MarkerTypeStateChecker(string markerTraceTag, IDictionary<string, int> selector, Dictionary<long, string> markerTraceToTraceTag)
         {
-            _typeTag = typeTag;
+            _markerTraceTag = markerTraceTag;
             _selector = selector;
+            _markerTraceToTraceTag = markerTraceToTraceTag;
         }
 
         public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled)
         {
             visible = true;
-            enabled = LongOf(Find(attributes, _typeTag, _selector)) != (long)MarkerType.Off;
+            enabled = TraceOf(attributes)?.Visible == true;
         }
+
+        public override IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
+            => new[] { Find(attributes, _markerTraceTag, _selector), TraceOf(attributes) }.Where(a => a != null).ToList();
+
+        private IDriverAttribute TraceOf(IEnumerable<IDriverAttribute> attributes)
+            => _markerTraceToTraceTag.TryGetValue(LongOf(Find(attributes, _markerTraceTag, _selector)), out var traceTag) ? Find(attributes, traceTag) : null;
     }
 
     /// <summary>The predicate a general checker asks, given the attributes it watches by tag.</summary>
