@@ -227,7 +227,7 @@ namespace SpecAnHost
                 foreach (var data in trace.DataAttributes.Where(d => d != null))
                 {
                     var index = records == null ? string.Empty : "[" + records.TakeWhile(r => !r.Attributes.Contains(data)).Count() + "]";
-                    _output.WriteLine("  " + data.Tag + index + ": " + Summary(data.Value));
+                    _output.WriteLine("  " + data.Tag + index + ": " + Summary(data.Value) + (data.Visible ? string.Empty : " (hidden)"));
                 }
 
                 if (trace.Records?.CountAttribute.Tag == AttributeTag.IQ_NumberofRecords.ToString())
@@ -236,12 +236,12 @@ namespace SpecAnHost
                 }
             }
 
-            foreach (var marker in _host.Markers.Instances)
+            foreach (var (marker, index) in _host.Markers.Instances.Select((m, i) => (m, i)))
             {
                 var type = marker.Attributes.First(a => a.Tag == AttributeTag.Marker_Type.ToString());
                 if (type.FormattedValue != "Off")
                 {
-                    _output.WriteLine("Marker " + type.FormattedValue + ": X " + Value(marker, AttributeTag.Marker_X_Location) + ", Y " + Value(marker, AttributeTag.Marker_Y_Location));
+                    _output.WriteLine("Marker " + index + " " + type.FormattedValue + " (" + Value(marker, AttributeTag.Marker_Peak_Search) + (type.Enabled ? string.Empty : ", its trace is not shown") + "): X " + Value(marker, AttributeTag.Marker_X_Location) + ", Y " + Value(marker, AttributeTag.Marker_Y_Location));
                 }
             }
         }
