@@ -242,7 +242,7 @@ namespace SpecAnHost
 
         private static IEnumerable<IDriverAttribute> Flatten(IRepeatedAttributesCollection collection)
             => new[] { collection.CountAttribute, collection.IndexAttribute }
-                .Concat(collection.Instances.SelectMany(g => g.Attributes.Concat(g.Collections.SelectMany(Flatten))));
+                .Concat(new[] { collection }.SelectMany(c => c.Instances).SelectMany(g => g.Attributes.Concat(g.Collections.SelectMany(Flatten))));
 
         private static bool Matches(IMeasurement measurement, string name)
             => string.Equals(measurement.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(measurement.ShortName, name, StringComparison.OrdinalIgnoreCase);

@@ -96,8 +96,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             => BooleanCore(access, updateBehavior, identifier, instrumentTypes, name, attributeId, folder, stateChecker, resetDefault, true);
 
         /// <summary>Form of Spur/Internal/MeasurementAttributes.cs.</summary>
-        public static BooleanAttribute CreateBooleanEnumAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int iviNativeValue, IDictionary<string, int> repeatedCapabilityNamePrefixToIndexMap, bool configuration, bool useViSessionForRead, string attributeName, string attributeTag, string attributeFolder, IStateChecker stateChecker, bool isSelectable, bool defaultValue, byte? callingForm4 = null)
-            => BooleanCore(access, updateBehavior, iviNativeValue, repeatedCapabilityNamePrefixToIndexMap, attributeName, attributeTag, attributeFolder, stateChecker, isSelectable, true);
+        public static BooleanAttribute CreateBooleanEnumAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int iviNativeValue, IDictionary<string, int> repeatedCapabilityNamePrefixToIndexMap, bool configuration, bool useViSessionForRead, string attributeName, string attributeTag, string attributeFolder, IStateChecker stateChecker, bool defaultValue, bool isSelectable, byte? callingForm4 = null)
+            => BooleanCore(access, updateBehavior, iviNativeValue, repeatedCapabilityNamePrefixToIndexMap, attributeName, attributeTag, attributeFolder, stateChecker, defaultValue, true);
 
         /// <summary>Form of Sem/Internal/MeasurementAttributes.cs.</summary>
         public static BooleanAttribute CreateBooleanEnumAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int publicId, IDictionary<string, int> scope, bool isAcquisitionAttribute, bool isResetSensitive, string displayName, string name, string folder, IStateChecker stateChecker, bool defaultValue, bool useOldValue, sbyte? callingForm5 = null)

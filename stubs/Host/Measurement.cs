@@ -192,6 +192,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             {
                 var folder = collection.Instances.SelectMany(i => i.Attributes).Select(FolderOf).FirstOrDefault() ?? string.Empty;
                 groupings.Add(new ResultsTablesGrouping(folder, () => CollectionTables(formatter, folder, collection)));
+                foreach (var (instance, index) in collection.Instances.Select((instance, index) => (instance, index)))
+                {
+                    // nested collections (e.g. the spurs of each range): one grouping per parent instance
+                    foreach (var nested in instance.Collections)
+                    {
+                        var nestedFolder = nested.Instances.SelectMany(i => i.Attributes).Select(FolderOf).FirstOrDefault() ?? string.Empty;
+                        groupings.Add(new ResultsTablesGrouping(folder + " " + index, () => CollectionTables(formatter, nestedFolder, nested)));
+                    }
+                }
             }
 
             return groupings;

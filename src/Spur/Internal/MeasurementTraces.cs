@@ -71,7 +71,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
                 selectorStringDictionary: selectorStringDict,
                 storedInSoftwareEditableTemplate: true,
                 description: "Spur Trace",
-                name: RFmx.SpecAn.Spur.Internal.AttributeTag.Spur_Trace_SpectrumTrace.ToString(),
+                name: RFmx.SpecAn.AttributeTag.Spur_Trace_SpectrumTrace.ToString(),
                 measurementFolder: string.Empty,
                 stateChecker: new RFmx.RFSigAn.MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag),
                 selectorStringsBuilder: new RFmx.RFSigAn.SpurTraceSelectorStringsBuilder(_traceRangeIndexTag, _rangeEnabledTag, _numberOfRangesTag, selectorStringDict),
