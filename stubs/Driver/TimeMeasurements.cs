@@ -134,11 +134,17 @@ namespace NationalInstruments.RFmx.SpecAnMX
     }
 
     /// <summary>
-    /// The plug-in names the Harm ids only through an enum it does not define, so the harmonics
-    /// follow its defaults: harmonic i has order i + 1, a 100 kHz bandwidth and a 1 ms interval.
+    /// With auto setup (the plug-in's default) harmonic i has order i + 1 and the fundamental's
+    /// bandwidth and interval; without it, each harmonic's stored order, bandwidth and interval.
     /// </summary>
     public sealed class RFmxSpecAnMXHarmResults
     {
+        private const int FundamentalBandwidthId = 1069057;
+        private const int FundamentalIntervalId = 1069060;
+        private const int AutoSetupId = 1069061;
+        private const int OrderId = 1069065;
+        private const int BandwidthId = 1069066;
+        private const int IntervalId = 1069067;
         private readonly RFmxSpecAnMX _owner;
 
         internal RFmxSpecAnMXHarmResults(RFmxSpecAnMX owner)
@@ -152,8 +158,13 @@ namespace NationalInstruments.RFmx.SpecAnMX
         /// </summary>
         public int FetchHarmonicPowerTrace(string selectorString, double timeout, ref AnalogWaveform<float> analogWaveform)
         {
-            var order = Math.Max(0, SelectorString.Index(selectorString, "harmonic")) + 1;
-            analogWaveform = _owner.MakePowerTrace(0, 1e-3, order * _owner.CentreFrequency, 100e3);
+            var index = Math.Max(0, SelectorString.Index(selectorString, "harmonic"));
+            var harmonic = "harmonic" + index;
+            var auto = _owner.Config(AutoSetupId, 1) != 0;
+            var order = auto ? index + 1 : _owner.Number(harmonic, OrderId, 1);
+            var bandwidth = auto ? _owner.Config(FundamentalBandwidthId, 100e3) : _owner.Number(harmonic, BandwidthId, 100e3);
+            var interval = auto ? _owner.Config(FundamentalIntervalId, 1e-3) : _owner.Number(harmonic, IntervalId, 1e-3);
+            analogWaveform = _owner.MakePowerTrace(0, interval, order * _owner.CentreFrequency, bandwidth);
             return 0;
         }
     }

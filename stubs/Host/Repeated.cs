@@ -47,6 +47,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute sizeAttribute, IDriverAttribute indexAttribute, CreateInstanceDelegate createInstanceDelegate)
             => new RepeatedAttributesCollection(sizeAttribute, indexAttribute, createInstanceDelegate);
+
+        /// <summary>The same, in the parameter names of Harm's version.</summary>
+        public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute countAttribute, IDriverAttribute indexAttribute, CreateInstanceDelegate instanceBuilder, byte? callingForm1 = null)
+            => new RepeatedAttributesCollection(countAttribute, indexAttribute, instanceBuilder);
     }
 
     public static class RepeatedAttributeGroupFactory
