@@ -351,6 +351,16 @@ namespace NationalInstruments.RFmx.SpecAnMX
 
     public sealed class RFmxSpecAnMXIMResults
     {
+        private const int FrequencyDefinitionId = 1114114;
+        private const int LowerToneId = 1114115;
+        private const int UpperToneId = 1114116;
+        private const int AutoSetupId = 1114117;
+        private const int MaximumOrderId = 1114118;
+        private const int NumberOfIntermodsId = 1114119;
+        private const int IntermodOrderId = 1114121;
+        private const int IntermodLowerId = 1114123;
+        private const int IntermodUpperId = 1114124;
+        private const int MeasurementMethodId = 1114125;
         private readonly RFmxSpecAnMX _owner;
 
         internal RFmxSpecAnMXIMResults(RFmxSpecAnMX owner)
@@ -359,21 +369,38 @@ namespace NationalInstruments.RFmx.SpecAnMX
         }
 
         /// <summary>
-        /// Fetches the spectrum over the two fundamental tones and their third-order products,
-        /// with half a tone spacing to spare on each side; every index has the same axis.
+        /// Normal method: one spectrum over the tones and every intermod product, with half a
+        /// tone spacing to spare on each side. Other methods: spectrum 0 and 1 around the lower
+        /// and upper tone, then 2i + 2 and 2i + 3 around intermod i's lower and upper product,
+        /// each a quarter of the tone spacing wide. Auto setup gives intermod i the order
+        /// 2i + 3 up to the maximum order; else each intermod's stored frequencies count.
         /// </summary>
         public int FetchSpectrum(string selectorString, double timeout, int spectrumIndex, ref Spectrum<float> spectrum)
         {
-            var lower = _owner.Config(1114115, -1e6);
-            var upper = _owner.Config(1114116, 1e6);
-            if (_owner.Config(1114114, 0) == 0)
+            var offset = _owner.Config(FrequencyDefinitionId, 0) == 0 ? _owner.CentreFrequency : 0;
+            var lower = _owner.Config(LowerToneId, -1e6) + offset;
+            var upper = _owner.Config(UpperToneId, 1e6) + offset;
+            var frequencies = new List<double> { lower, upper };
+            var auto = _owner.Config(AutoSetupId, 1) != 0;
+            var count = auto ? ((int)_owner.Config(MaximumOrderId, 3) - 1) / 2 : (int)_owner.Config(NumberOfIntermodsId, 1);
+            for (var i = 0; i < count; i++)
             {
-                lower += _owner.CentreFrequency;
-                upper += _owner.CentreFrequency;
+                var order = auto ? 2 * i + 3 : _owner.Number("intermod" + i, IntermodOrderId, 3);
+                frequencies.Add(auto ? ((order + 1) * lower - (order - 1) * upper) / 2 : _owner.Number("intermod" + i, IntermodLowerId, -3e6) + offset);
+                frequencies.Add(auto ? ((order + 1) * upper - (order - 1) * lower) / 2 : _owner.Number("intermod" + i, IntermodUpperId, 3e6) + offset);
             }
 
             var spacing = Math.Abs(upper - lower);
-            spectrum = _owner.MakeSpectrum(Math.Min(lower, upper) - 1.5 * spacing, Math.Max(lower, upper) + 1.5 * spacing, RFmxSpecAnMX.TracePoints);
+            if (_owner.Config(MeasurementMethodId, 0) == 0)
+            {
+                spectrum = _owner.MakeSpectrum(frequencies.Min() - spacing / 2, frequencies.Max() + spacing / 2, RFmxSpecAnMX.TracePoints);
+            }
+            else
+            {
+                var centre = frequencies[Math.Min(Math.Max(0, spectrumIndex), frequencies.Count - 1)];
+                spectrum = _owner.MakeSpectrum(centre - spacing / 8, centre + spacing / 8, RFmxSpecAnMX.TracePoints);
+            }
+
             return 0;
         }
     }

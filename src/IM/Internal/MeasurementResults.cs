@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 #pragma warning disable CA1515 // False positive for Internal namespaces.
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 {
