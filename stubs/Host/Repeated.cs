@@ -51,6 +51,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <summary>Form of Pavt/Internal/MeasurementTraces.cs.</summary>
         public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute sizeAttribute, IDriverAttribute indexerAttribute, CreateInstanceDelegate createInstanceDelegate, short? callingForm2 = null)
             => new RepeatedAttributesCollection(sizeAttribute, indexerAttribute, createInstanceDelegate);
+
+        /// <summary>The same, in the parameter names of Harm's version.</summary>
+        public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute countAttribute, IDriverAttribute indexAttribute, CreateInstanceDelegate instanceBuilder, byte? callingForm1 = null)
+            => new RepeatedAttributesCollection(countAttribute, indexAttribute, instanceBuilder);
     }
 
     public static class RepeatedAttributeGroupFactory
