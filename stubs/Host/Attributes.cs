@@ -47,7 +47,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public bool Visible { get; internal set; } = true;
         public bool Enabled { get; internal set; } = true;
         public bool Available { get; internal set; } = true;
-        public bool Viewable { get; set; } = true;
+        private bool _viewable = true;
+
+        /// <summary>Shown to the user: allowed by its creator, and visible and available by its checkers.</summary>
+        public bool Viewable { get => _viewable && Visible && Available; set => _viewable = value; }
+
         public bool IsDirty { get; protected set; }
         public bool IsAuthored { get; protected set; }
 

@@ -80,9 +80,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public static IDictionary<string, int> AppendSelectorString(IDriverAttribute parentIndexAttribute, string specifierName, int index)
             => new Dictionary<string, int>((parentIndexAttribute as IRFmxAttribute)?.SelectorStringDictionary ?? new Dictionary<string, int>()) { [specifierName] = index };
 
-        /// <summary>The access an attribute gets: read-only if either side is.</summary>
-        public static AttributeAccess GetAttributeAccessBehavior(AttributeAccess controllerModeAccess, AttributeAccess otherAccess)
-            => controllerModeAccess == AttributeAccess.Read || otherAccess == AttributeAccess.Read ? AttributeAccess.Read : controllerModeAccess;
+        /// <summary>The access an attribute gets: the second applies in monitor mode, which never runs here.</summary>
+        public static AttributeAccess GetAttributeAccessBehavior(AttributeAccess access, AttributeAccess monitorModeAccess)
+            => access;
     }
 
     /// <summary>State and trace helpers for the plug-in's own attribute classes.</summary>

@@ -52,6 +52,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.NF.Internal
 
         public static string MeasurementName => Strings.NoiseFigure;
         public static int MeasurementEnabledAttributeIdentifier => 1179649;
+        internal const string SpecAnSignalPortNameInternal = "SpecAnSignal";
 
         public override string Name => MeasurementName;
         public override string ShortName => Strings.NF;

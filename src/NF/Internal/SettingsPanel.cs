@@ -1,3 +1,4 @@
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.NF.Internal
 {
     // using statements
