@@ -80,7 +80,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
     /// <summary>
     /// Specifies the integrated noise measurement range definition.
     /// </summary>
-    public enum IntegratedNoiseRangeDefinition
+    public enum PNIntegratedNoiseRangeDefinition
     {
         /// <summary>
         /// Specifies the measurement will ignore the integrated noise.

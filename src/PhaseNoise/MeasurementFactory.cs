@@ -8,7 +8,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise
     /// <summary>
     /// Exported through MEF under the phase noise measurement name and the "SpecAn" mode.
     /// </summary>
-    [ExportMeasurementFactory(Measurement.MeasurementName, "SpecAn")]
+    [ExportMeasurementFactory("PN", "SpecAn")]
     public sealed class MeasurementFactory : IMeasurementFactory
     {
         public string MeasurementName => Measurement.MeasurementName;

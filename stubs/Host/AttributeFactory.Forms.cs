@@ -359,6 +359,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public static ActionAttribute CreateActionAttribute(AttributeAccess access, ActionBehavior actionBehavior, string name, string attributeId, string folder, IStateChecker stateChecker, Action action, ActionAttributeCustomVisualStrategy customVisualStrategy)
             => new ActionAttribute(access, actionBehavior, name, attributeId, folder, stateChecker, action, customVisualStrategy);
 
+        /// <summary>Form of PhaseNoise/Internal/MeasurementAttributes.cs.</summary>
+        public static DoubleArrayAttribute CreateFloatArrayAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool isSimple, bool isVectorSetting, string name, string tag, string folder, IStateChecker stateChecker, double[] defaultValue, double defaultForAll, CoercionStrategy coercionStrategy, IUnitsChecker unitsChecker, IRangeChecker<double> rangeChecker, int significantDigits, DoubleFormattingMode formattingMode, bool visible)
+            => DoubleArrayCore(access, updateBehavior, identifier, selectorString, name, tag, folder, stateChecker, defaultValue, coercionStrategy, unitsChecker, rangeChecker, new PrecisionFormatter(significantDigits, formattingMode));
+
+        /// <summary>Form of AMPM/Internal/MeasurementResults.cs.</summary>
+        public static DoubleArrayAttribute CreateFloatArrayAttribute(AttributeAccess access, UpdateBehavior updateBehaviorType, int id, IDictionary<string, int> signalTypeModeDirectionIndices, bool groupingIsUserDefined, bool id128IsPredefined, string displayName, string id128, string nonStandardFolderPath, IStateChecker stateChecker, double[] defaultValue, double maximumValue, CoercionStrategy coercer, IUnitsChecker unitsChecker, IRangeChecker<double> rangeChecker, int significantDigits, DoubleFormattingMode formattingMode, bool isSerializable, int? callingForm1 = null)
+            => DoubleArrayCore(access, updateBehaviorType, id, signalTypeModeDirectionIndices, displayName, id128, nonStandardFolderPath, stateChecker, defaultValue, coercer, unitsChecker, rangeChecker, new PrecisionFormatter(significantDigits, formattingMode));
+
         /// <summary>Form of AMPM/Internal/MeasurmentRepeatedAttributeCollections.cs.</summary>
         public static IntegerAttribute CreateIntegerCoercibleAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int attributeId, IDictionary<string, int> attributeKey, bool isNullable, bool isOptional, string displayName, string driverTag, string folder, IStateChecker stateChecker, long defaultValue, IUnitsChecker unitsChecker, IRangeChecker<long> rangeChecker)
             => IntegerCore(access, updateBehavior, attributeId, attributeKey, displayName, driverTag, folder, stateChecker, defaultValue, unitsChecker, rangeChecker, true);
@@ -474,6 +482,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         /// <summary>Form of Harm/Internal/MeasurementAttributes.cs, Harm/Internal/MeasurementRepeatedAttributesCollections.cs.</summary>
         public static BooleanAttribute CreateBooleanEnumAttribute(AttributeAccess accessType, UpdateBehavior updateBehavior, int rFmxAttributeId, IDictionary<string, int> signalDictionary, bool isSimple, bool isVectorSetting, string displayName, string attributeTag, string measurementFolder, IStateChecker stateChecker, bool defaultValue, bool visible, bool isConfiguration, int? callingForm1 = null)
             => BooleanCore(accessType, updateBehavior, rFmxAttributeId, signalDictionary, displayName, attributeTag, measurementFolder, stateChecker, defaultValue, true);
+
+        /// <summary>Form of PhaseNoise/Internal/MeasurementAttributes.cs.</summary>
+        public static DoubleArrayAttribute CreateFloatArrayAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool isSimple, bool isVectorSetting, string name, string tag, string folder, IStateChecker stateChecker, double[] defaultValue, double defaultForAll, CoercionStrategy coercionStrategy, IUnitsChecker unitsChecker, IRangeChecker<double> rangeChecker, ValueFormatter formatter, bool visible)
+            => DoubleArrayCore(access, updateBehavior, identifier, selectorString, name, tag, folder, stateChecker, defaultValue, coercionStrategy, unitsChecker, rangeChecker, formatter);
 
         /// <summary>Form of PhaseNoise/Internal/MeasurementResults.cs.</summary>
         public static DoubleArrayAttribute CreateDoubleArrayAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool isSimple, bool isVectorSetting, string name, string tag, string folder, IStateChecker stateChecker, double[] defaultValue, double defaultForAll, CoercionStrategy coercionStrategy, IUnitsChecker unitsChecker, IRangeChecker<double> rangeChecker, int resultPrecisionChecker)

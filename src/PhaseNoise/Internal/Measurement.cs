@@ -34,7 +34,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
         /// <param name="attributeCreationInfo">The information required to create driver attributes</param>
         public Measurement(IEnumerable<IDriverAttribute> modeAttributes, IMarkerCollection modeMarkerCollection, AttributeCreationInfo attributeCreationInfo) : base(modeAttributes, modeMarkerCollection, attributeCreationInfo)
         {
-            CollectReferenceWaveformDependentAttributes(modeAttributes, modeMarkerCollection);
             _settingsPanel = new SettingsPanel();
         }
 
@@ -174,8 +173,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
         public override IEnumerable<ITrace> CreateTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection markerCollection)
         {
             // The modeAttributes and markerCollection passed here are used only when no traces
-            // exist yet. After the constructor has run, this returns the traces it created.
-            _defaultVisibleTraces = _defaultVisibleTraces ?? MeasurementTraces.CreateMeasurementTraces(modeAttributes, markerCollection);
+            // exist yet; later calls return the traces created by the first.
+            CollectReferenceWaveformDependentAttributes(modeAttributes, markerCollection);
             return _defaultVisibleTraces;
         }
 
@@ -200,22 +199,20 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
         }
 
         /// <summary>
-        /// This runs from the constructor, so the traces and scalar results it builds are reused
-        /// later by CreateTraces and CreateResults through their null checks instead of being built
-        /// a second time.
+        /// This runs from CreateTraces, once the measurement's own attributes and results exist, so
+        /// the traces find their availability attributes and the results are reused through the
+        /// null checks instead of being built a second time.
         /// </summary>
         private void CollectReferenceWaveformDependentAttributes(IEnumerable<IDriverAttribute> modeAttributes, IMarkerCollection modeMarkerCollection)
         {
             _defaultVisibleTraces = _defaultVisibleTraces ?? MeasurementTraces.CreateMeasurementTraces(modeAttributes, modeMarkerCollection);
             _scalarResultAttributes = _scalarResultAttributes ?? MeasurementResults.CreateMeasurementResults();
             var allTraceDataAttributes = new List<IDriverAttribute>();
-            _defaultVisibleTraces.ForEach(x => allTraceDataAttributes.AddRange(x.GetAttributesDeterminingTraceAvailability()));
-            // Find returns null when no trace reports the measured-trace tag, and the reference
-            // action would then fail when it runs.
+            _defaultVisibleTraces.ForEach(x => allTraceDataAttributes.AddRange(x.DataAttributes));
             _measuredTraceDataAttribute = (PointWaveformAttribute)allTraceDataAttributes.Find(x => ((IDriverAttribute)x).Tag.Equals(AttributeTag.PhaseNoise_Measured_Trace.ToString()));
             _cancellationEnabledResultAttribute = (BooleanAttribute)_scalarResultAttributes.GetAttributeFromTag(AttributeTag.PhaseNoise_Results_Cancellation_Enabled.ToString());
-            // These two are looked up in the base class Attributes, not in modeAttributes, so the
-            // base constructor must already have filled Attributes before this runs.
+            // These two are looked up in the base class Attributes, not in modeAttributes, so
+            // Attributes must already be filled before this runs.
             _cancellationReferencePhaseNoiseAttribute = (DoubleArrayAttribute)Attributes.GetAttributeFromTag(AttributeTag.PhaseNoise_Cancellation_ReferencePhaseNoise.ToString());
             _cancellationFrequencyAttribute = (DoubleArrayAttribute)Attributes.GetAttributeFromTag(AttributeTag.PhaseNoise_Cancellation_Frequency.ToString());
         }

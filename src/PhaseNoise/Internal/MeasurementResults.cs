@@ -1,4 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.RFmx.SpecAnMX;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Internal
 {
@@ -52,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                 GeneralCheckStatePredicateUtility.CreateArrayNotEmptyPredicate<double>());
 
             var integratedPhaseNoiseArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedPhaseNoise,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedPhaseNoise,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -67,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     0, new InstrumentFramework.RFSigAn.NoCoercionStrategy(), new DefaultMetricUnitsChecker(Units.Decibel), new DefaultDoubleRangeChecker(), resultPrecisionChecker: 2);
 
             var residualPMInRadianArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_RADIAN,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_RADIAN,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -82,7 +83,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     0, new InstrumentFramework.RFSigAn.NoCoercionStrategy(), new DefaultMetricUnitsChecker(Units.Radian), new DefaultDoubleRangeChecker(), resultPrecisionChecker: 3, resultFormattingModeChecker: DoubleFormattingMode.PrecisionCharacters);
 
             var residualPMInDegreeArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_DEGREE,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_DEGREE,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -100,7 +101,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
             // array, so their length can follow that array's element count. The "as" cast yields
             // null if the factory returns another attribute type.
             var startFrequencyAttribute = AttributeFactory.CreateResizableDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StartFrequency,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StartFrequency,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 }
@@ -114,7 +115,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     integratedPhaseNoiseArrayAttribute as DoubleArrayAttribute);
 
             var stopFrequencyAttribute = AttributeFactory.CreateResizableDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StopFrequency,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StopFrequency,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 }
@@ -128,7 +129,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     integratedPhaseNoiseArrayAttribute as DoubleArrayAttribute);
 
             var residualFMArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualFM,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualFM,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -143,7 +144,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     0, new InstrumentFramework.RFSigAn.NoCoercionStrategy(), new DefaultMetricUnitsChecker(Units.Hertz), new DefaultDoubleRangeChecker(), InstrumentFramework.RFSigAn.NumericValueFormatterFactory.CreateFrequencyValueFormatter());
 
             var jitterArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.Jitter,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.Jitter,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -160,7 +161,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
             var results = new System.Collections.Generic.List<InstrumentFramework.RFSigAn.IDriverAttribute>
             {
                 AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly,
-                    InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierPower,
+                    UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierPower,
                         new System.Collections.Generic.Dictionary<string, int>
                         {
                             { "SpecAnSignal", 0 },
@@ -168,7 +169,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                         }, true, true, "Carrier Power", AttributeTag.PhaseNoise_Results_CarrierPower.ToString(), _measurementFolder,
                         measurementEnabledStateChecker, double.NaN, new DefaultMetricUnitsChecker(Units.Dbm), new DefaultDoubleRangeChecker(), resultPrecisionChecker: 2),
                 AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly,
-                    InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierFrequency,
+                    UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierFrequency,
                         new System.Collections.Generic.Dictionary<string, int>
                         {
                             { "SpecAnSignal", 0 },
@@ -176,7 +177,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                         }, true, true, "Carrier Frequency", AttributeTag.PhaseNoise_Results_CarrierFrequency.ToString(), _measurementFolder,
                         measurementEnabledStateChecker, double.NaN, new DefaultMetricUnitsChecker(Units.Hertz), new DefaultDoubleRangeChecker(), new FrequencyFormatter()),
                 AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotPhaseNoise,
+                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotPhaseNoise,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -194,7 +195,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                 residualFMArrayAttribute,
                 jitterArrayAttribute,
                  AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                    InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotNoise_Frequency,
+                    UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotNoise_Frequency,
                         new System.Collections.Generic.Dictionary<string, int>
                         {
                             { "SpecAnSignal", 0 }
@@ -204,7 +205,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                  startFrequencyAttribute,
                  stopFrequencyAttribute,
                 AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.ReadOnly,
-                        InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CancellationEnabled,
+                        UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CancellationEnabled,
                             new System.Collections.Generic.Dictionary<string, int>
                             {
                         { "SpecAnSignal", 0 }
