@@ -138,6 +138,11 @@ namespace SpecAnHost
         public void RunAction(string tag)
         {
             var attribute = Find(tag) ?? throw new ArgumentException("no attribute " + tag);
+            if (!attribute.Enabled)
+            {
+                throw new ArgumentException(tag + " is disabled");
+            }
+
             if (attribute is ActionAttribute action)
             {
                 if (action.CustomVisualStrategy?.ToExecute != null)

@@ -97,10 +97,20 @@ namespace SpecAnHost
             foreach (var action in actions)
             {
                 output.WriteLine("reference level before " + action + ": " + host.QueryAttribute(AttributeTag.ReferenceLevel.ToString()).FormattedValue);
+                if (host.Find(action)?.Enabled == false)
+                {
+                    // A disabled button waits for something a run gives (e.g. a measured trace).
+                    output.WriteLine(action + " is disabled; measuring first");
+                    host.Measure();
+                    host.CheckStates();
+                }
+
+                var before = host.AllAttributes.ToDictionary(a => a, a => a.FormattedValue);
                 host.RunAction(action);
                 host.CheckStates();
                 host.Configure();
                 output.WriteLine("action " + action + " done; reference level now " + host.QueryAttribute(AttributeTag.ReferenceLevel.ToString()).FormattedValue);
+                output.WriteLine("  changed: " + string.Join("; ", host.AllAttributes.Where(a => before.TryGetValue(a, out var value) && value != a.FormattedValue)));
             }
 
             report.Panels();
