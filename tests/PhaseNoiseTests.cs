@@ -47,6 +47,7 @@ namespace SpecAn.Tests
             var host = Start();
             Assert.Throws<System.ArgumentException>(() => host.RunAction("PhaseNoise_Cancellation_SetReferenceWaveform"));
 
+            host.PutReading("PhaseNoise_Results_Cancellation_Enabled", null, 0);
             host.Measure();
             host.CheckStates();
             host.RunAction("PhaseNoise_Cancellation_SetReferenceWaveform");

@@ -457,11 +457,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         /// <summary>Form of PhaseNoise/Internal/MeasurementResults.cs.</summary>
         public static BooleanAttribute CreateBooleanEnumAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool isSimple, bool isVectorSetting, string name, string tag, string folder, IStateChecker stateChecker)
-            => BooleanCore(access, updateBehavior, identifier, selectorString, name, tag, folder, stateChecker, false, true);
+            => BooleanCore(access, updateBehavior, identifier, selectorString, name, tag, folder, stateChecker, true, true);
 
         /// <summary>Form of Sem/Internal/MeasurementRepeatedAttributesCollections.cs.</summary>
         public static BooleanAttribute CreateBooleanEnumAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> parentAttributes, bool inactivityAffectsComputedValues, bool caching, string name, string tag, string folder, IStateChecker stateChecker, int? callingForm1 = null)
-            => BooleanCore(access, updateBehavior, identifier, parentAttributes, name, tag, folder, stateChecker, false, true);
+            => BooleanCore(access, updateBehavior, identifier, parentAttributes, name, tag, folder, stateChecker, true, true);
 
         /// <summary>Form of Sem/Internal/MeasurementRepeatedAttributesCollections.cs.</summary>
         public static EnumAttribute<long> CreateEnumAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> parentAttributes, bool inactivityAffectsComputedValues, bool caching, string name, string tag, string folder, IStateChecker stateChecker, IDictionary<long, string> valueMap, long defaultValue)
