@@ -18,6 +18,7 @@ namespace SpecAnHost
     /// </summary>
     public sealed class HostSession
     {
+        private static readonly object MefLock = new object();
         private readonly List<IDriverAttribute> _overrides;
 
         public HostSession(IModeFactory modeFactory, string measurementName, RFmxInstrMX session)
@@ -94,9 +95,13 @@ namespace SpecAnHost
         /// <summary>Loads the plug-in's mode factory whose metadata names "SpecAn".</summary>
         public static IModeFactory LoadModeFactory()
         {
-            var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
-            return container.GetExports<IModeFactory, IModeFactoryInformation>()
-                .First(export => export.Metadata.ModeName == "SpecAn").Value;
+            // Mono's MEF generates metadata views unsafely across threads (tests run in parallel).
+            lock (MefLock)
+            {
+                var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
+                return container.GetExports<IModeFactory, IModeFactoryInformation>()
+                    .First(export => export.Metadata.ModeName == "SpecAn").Value;
+            }
         }
 
         /// <summary>The attribute with a tag; with an index, the one in that instance of its repeated collection.</summary>
