@@ -43,27 +43,13 @@ namespace SpecAnHost
 
             AttributeDictionary = ByTag(ModeAttributes.Concat(Measurement.Attributes).Concat(Measurement.Results));
             var allMeasurementAttributes = ByTag(ModeAttributes.Concat(measurements.SelectMany(m => m.Attributes.Concat(m.Results))));
-            try
-            {
-                Overrides = modeFactory.GetAttributesThatOverrideDriverDefault(allMeasurementAttributes, new Dictionary<string, IRepeatedAttributesCollection>()).ToList();
-                QueriedInErroredState = modeFactory.GetAttributesThatNeedToBeQueriedInErroredState(allMeasurementAttributes, AllAttributes).ToList();
-            }
-            catch (KeyNotFoundException e)
-            {
-                // Until every measurement has joined the build, the mode names tags no measurement created.
-                ListsError = e.Message;
-                Overrides = new List<IDriverAttribute>();
-                QueriedInErroredState = new List<IDriverAttribute>();
-            }
-
+            Overrides = modeFactory.GetAttributesThatOverrideDriverDefault(allMeasurementAttributes, new Dictionary<string, IRepeatedAttributesCollection>()).ToList();
+            QueriedInErroredState = modeFactory.GetAttributesThatNeedToBeQueriedInErroredState(allMeasurementAttributes, AllAttributes).ToList();
             _overrides = Overrides.ToList();
         }
 
         /// <summary>The attributes that override the driver's defaults, configured on the first configure.</summary>
         public IReadOnlyList<IDriverAttribute> Overrides { get; }
-
-        /// <summary>Why the override and errored-state lists could not be built, or null.</summary>
-        public string ListsError { get; }
 
         /// <summary>The attributes the host queries when the device reports an error.</summary>
         public IReadOnlyList<IDriverAttribute> QueriedInErroredState { get; }
@@ -166,6 +152,11 @@ namespace SpecAnHost
         public void RunAction(string tag)
         {
             var attribute = Find(tag) ?? throw new ArgumentException("no attribute " + tag);
+            if (!attribute.Enabled)
+            {
+                throw new ArgumentException(tag + " is disabled");
+            }
+
             if (attribute is ActionAttribute action)
             {
                 var builder = new SettingsPanelBuilder();
@@ -306,8 +297,10 @@ namespace SpecAnHost
             => new[] { collection.CountAttribute, collection.IndexAttribute }
                 .Concat(new[] { collection }.SelectMany(c => c.Instances).SelectMany(g => g.Attributes.Concat(g.Collections.SelectMany(Flatten))));
 
+        /// <summary>A measurement goes by its name, its short name or the folder of the plug-in it comes from.</summary>
         private static bool Matches(IMeasurement measurement, string name)
-            => string.Equals(measurement.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(measurement.ShortName, name, StringComparison.OrdinalIgnoreCase);
+            => new[] { measurement.Name, measurement.ShortName, measurement.GetType().Namespace.Split('.').Reverse().Skip(1).First() }
+                .Any(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
 
         private static string Describe(string tag, int? index) => index == null ? tag : tag + "[" + index.Value.ToString(CultureInfo.InvariantCulture) + "]";
     }

@@ -98,6 +98,15 @@ namespace SpecAnHost
             foreach (var action in actions)
             {
                 output.WriteLine("reference level before " + action + ": " + host.QueryAttribute(AttributeTag.ReferenceLevel.ToString()).FormattedValue);
+                if (host.Find(action)?.Enabled == false)
+                {
+                    // A disabled button waits for something a run gives (e.g. a measured trace).
+                    output.WriteLine(action + " is disabled; measuring first");
+                    host.Measure();
+                    host.CheckStates();
+                }
+
+                var before = host.AllAttributes.ToDictionary(a => a, a => a.FormattedValue);
                 host.RunAction(action);
                 host.CheckStates();
                 host.Configure();
@@ -107,6 +116,8 @@ namespace SpecAnHost
                 {
                     output.WriteLine("device's AMPM reference waveform: " + (referenceWaveform == null ? "none" : referenceWaveform.SampleCount + " samples"));
                 }
+
+                output.WriteLine("  changed: " + string.Join("; ", host.AllAttributes.Where(a => before.TryGetValue(a, out var value) && value != a.FormattedValue)));
             }
 
             report.Panels();
@@ -155,11 +166,6 @@ namespace SpecAnHost
             _output.WriteLine("Measurement: " + measurement.Name + " (" + measurement.ShortName + "), " + measurement.Attributes.Count() + " settings, "
                 + measurement.Results.Count() + " results, " + measurement.AttributeCollections.Count() + " setting collections, "
                 + measurement.ResultCollections.Count() + " result collections, " + measurement.Traces.Count() + " traces");
-            if (_host.ListsError != null)
-            {
-                _output.WriteLine("Override and errored-state lists not built: " + _host.ListsError);
-            }
-
             _output.WriteLine("Attributes overriding driver defaults: " + string.Join(", ", _host.Overrides.Select(a => a.Tag)));
             _output.WriteLine("Attributes queried in errored state: " + string.Join(", ", _host.QueriedInErroredState.Select(a => a.Tag)));
             _output.WriteLine("Data capture tags: " + string.Join(", ", _host.ModeFactory.GetDataCaptureConfigurationAttributesTag().Concat(measurement.GetDataCaptureConfigurationAttributesTag())));

@@ -114,11 +114,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 ? new IntegerCoercibleAttribute(access, updateBehavior, identifier, new DefaultSelectorStringBuilder(selectorString), true, name, tag, folder, stateChecker, defaultValue, unitsChecker, rangeChecker)
                 : new IntegerAttribute(access, updateBehavior, identifier, new DefaultSelectorStringBuilder(selectorString), true, name, tag, folder, stateChecker, defaultValue, unitsChecker, rangeChecker);
 
+        /// <summary>Without a given default, a setting starts on and a result off, until the device reports it.</summary>
         internal static BooleanAttribute BooleanCore(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, string name,
-            string tag, string folder, IStateChecker stateChecker, bool defaultValue, bool asEnum)
+            string tag, string folder, IStateChecker stateChecker, bool? defaultValue, bool asEnum)
             => asEnum
-                ? new BooleanEnumAttribute(access, updateBehavior, identifier, new DefaultSelectorStringBuilder(selectorString), true, name, tag, folder, stateChecker, defaultValue)
-                : new BooleanAttribute(access, updateBehavior, identifier, new DefaultSelectorStringBuilder(selectorString), true, false, name, tag, folder, stateChecker, defaultValue, false);
+                ? new BooleanEnumAttribute(access, updateBehavior, identifier, new DefaultSelectorStringBuilder(selectorString), true, name, tag, folder, stateChecker, defaultValue ?? access != AttributeAccess.Read)
+                : new BooleanAttribute(access, updateBehavior, identifier, new DefaultSelectorStringBuilder(selectorString), true, false, name, tag, folder, stateChecker, defaultValue ?? access != AttributeAccess.Read, false);
 
         internal static EnumAttribute<T> EnumCore<T>(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, string name,
             string tag, string folder, IStateChecker stateChecker, IDictionary<T, string> valueMap, T defaultValue)
