@@ -85,13 +85,17 @@ namespace SpecAnHost
         /// Loads the plug-in's mode factory whose metadata names "SpecAn". One load at a time: Mono's
         /// emitting of the metadata view is not thread-safe, and tests load in parallel.
         /// </summary>
-        public static IModeFactory LoadModeFactory()
+        public static IModeFactory LoadModeFactory() => LoadModeExport().Value;
+
+        /// <summary>The export of the mode factory with its metadata, as the host finds it.</summary>
+        public static Lazy<IModeFactory, IModeFactoryInformation> LoadModeExport()
         {
             lock (CompositionLock)
             {
                 var container = new CompositionContainer(new AssemblyCatalog(typeof(ModeFactory).Assembly));
-                return container.GetExports<IModeFactory, IModeFactoryInformation>()
-                    .First(export => export.Metadata.ModeName == "SpecAn").Value;
+                var export = container.GetExports<IModeFactory, IModeFactoryInformation>().First(e => e.Metadata.ModeName == "SpecAn");
+                _ = export.Value;
+                return export;
             }
         }
 
@@ -136,7 +140,7 @@ namespace SpecAnHost
         /// Puts a result on the device as the instrument would have measured it. A repeated result
         /// past the instances there are is found after the result counts are read from the device.
         /// </summary>
-        public void PutReading(string tag, int? index, double value)
+        public void PutReading(string tag, int? index, object value)
         {
             if (Find(tag, index) == null)
             {
@@ -247,10 +251,11 @@ namespace SpecAnHost
             {
                 // A record trace holds as many records as the device acquired.
                 trace.Records?.CountAttribute.Query(DriverOperations);
-                foreach (var data in trace.DataAttributes.Where(d => d != null))
+                foreach (var data in trace.DataAttributes.Concat(trace.AxisAttributes).Where(d => d != null))
                 {
                     data.CheckState(attributes, null);
                     data.Query(DriverOperations);
+                    data.MarkClean();
                 }
             }
 

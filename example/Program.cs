@@ -38,10 +38,11 @@ namespace SpecAnHost
 
         public static void Run(string[] args, TextWriter output)
         {
-            var factory = HostSession.LoadModeFactory();
+            var export = HostSession.LoadModeExport();
+            var factory = export.Value;
             if (args.Length == 0)
             {
-                ListMode(factory, output);
+                ListMode(export, output);
                 return;
             }
 
@@ -89,7 +90,8 @@ namespace SpecAnHost
 
             foreach (var reading in readings)
             {
-                host.PutReading(reading.Groups[1].Value, Index(reading), double.Parse(reading.Groups[3].Value, CultureInfo.InvariantCulture));
+                var values = reading.Groups[3].Value.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                host.PutReading(reading.Groups[1].Value, Index(reading), values.Length == 1 ? (object)values[0] : values);
                 output.WriteLine("reading " + reading.Value);
             }
 
@@ -125,9 +127,10 @@ namespace SpecAnHost
             report.Results();
         }
 
-        private static void ListMode(IModeFactory factory, TextWriter output)
+        private static void ListMode(Lazy<IModeFactory, IModeFactoryInformation> export, TextWriter output)
         {
-            output.WriteLine("Mode: Spectrum Analyzer (SpecAn)");
+            var factory = export.Value;
+            output.WriteLine("Mode: " + export.Metadata.DisplayName + " (" + export.Metadata.ModeName + ")");
             output.WriteLine("  capture raw IQ data: " + factory.IsCaptureRawIQDataSupported);
             output.WriteLine("  import generation configuration file: " + factory.IsImportGenerationConfigurationFileSupported);
             output.WriteLine("  force all traces enabled: " + factory.IsForceAllTracesEnabledSupported);
@@ -230,10 +233,12 @@ namespace SpecAnHost
             {
                 _output.WriteLine("Trace " + trace.Name + " (" + trace.Key + ")");
                 var records = trace.Records?.Instances;
+                var xValues = trace.AxisAttributes.Select(a => a.Value).OfType<double[]>().FirstOrDefault();
                 foreach (var data in trace.DataAttributes.Where(d => d != null))
                 {
                     var index = records == null ? string.Empty : "[" + records.TakeWhile(r => !r.Attributes.Contains(data)).Count() + "]";
-                    _output.WriteLine("  " + data.Tag + index + ": " + Summary(data.Value) + (data.Visible ? string.Empty : " (hidden)"));
+                    var summary = xValues != null && data.Value is double[] yValues ? Summary(xValues.Zip(yValues, (x, y) => (x, y)).ToList()) : Summary(data.Value);
+                    _output.WriteLine("  " + data.Tag + index + ": " + summary + (data.Visible ? string.Empty : " (hidden)"));
                 }
 
                 if (trace.Records?.CountAttribute.Tag == AttributeTag.IQ_NumberofRecords.ToString())
@@ -314,7 +319,7 @@ namespace SpecAnHost
             }
         }
 
-        private static string Summary(IReadOnlyList<(double X, double Y)> points)
+        internal static string Summary(IReadOnlyList<(double X, double Y)> points)
         {
             if (points.Count == 0)
             {

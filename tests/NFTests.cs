@@ -42,7 +42,7 @@ namespace SpecAn.Tests
             var expected = new[] { 1e9, 1.25e9, 1.5e9, 1.75e9, 2e9 };
             Assert.Equal(expected, DeviceList(session));
             Assert.Equal(expected, ((DoubleArrayAttribute)host.Find("NF_Results_FrequencyList")).CurrentValue);
-            Assert.Equal(expected, host.Measurement.DefaultVisibleTraces.Single().DataAttributes.First().Value);
+            Assert.Equal(expected, host.Measurement.DefaultVisibleTraces.Single().AxisAttributes.Single().Value);
             Assert.True(host.Find("NF_FrequencyList_Points").Visible);
             Assert.False(host.Find("NF_FrequencyList_StepSize").Visible);
         }

@@ -362,8 +362,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             IDriverAttribute powerUnits, string traceLabel, string key)
             => new Trace(traceLabel, key, new[] { spectra }, new[] { first, second, powerUnits }, availability);
 
-        public static ITrace CreateNFTrace(IDriverAttribute values, IDriverAttribute analyzerNoiseFigureAttribute, IEnumerable<IDriverAttribute> availability, string traceLabel, string key)
-            => new Trace(traceLabel, key, new[] { values, analyzerNoiseFigureAttribute }, Enumerable.Empty<IDriverAttribute>(), availability);
+        public static ITrace CreateNFTrace(IDriverAttribute frequencyList, IDriverAttribute values, IEnumerable<IDriverAttribute> availability, string traceLabel, string key)
+            => new Trace(traceLabel, key, new[] { values }, new[] { frequencyList }, availability);
 
         public static ITrace CreatePhaseNoiseTrace(IDriverAttribute smoothed, IDriverAttribute measured, IEnumerable<IDriverAttribute> availability, string traceLabel, string key)
             => new Trace(traceLabel, key, new[] { smoothed, measured }, Enumerable.Empty<IDriverAttribute>(), availability);
