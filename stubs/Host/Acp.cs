@@ -15,30 +15,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public const long SequentialFFT = 2;
     }
 
-    /// <summary>Shown while the measurement method is one value.</summary>
-    public abstract class AcpMeasurementMethodStateChecker : BaseEnabledStateChecker
-    {
-        private readonly string _measurementMethodTag;
-        private readonly long _method;
-
-        protected AcpMeasurementMethodStateChecker(string measurementMethodTag, long method)
-        {
-            _measurementMethodTag = measurementMethodTag;
-            _method = method;
-        }
-
-        public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled)
-        {
-            visible = LongOf(Find(attributes, _measurementMethodTag)) == _method;
-            enabled = visible;
-        }
-
-        public override IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
-            => FindAll(attributes, _measurementMethodTag);
-    }
-
     /// <summary>The IF output power offset auto switch: shown for the dynamic-range method.</summary>
-    public class IFOutputPowerOffsetAutoStateChecker : AcpMeasurementMethodStateChecker
+    public class IFOutputPowerOffsetAutoStateChecker : EnumValueBasedVisibilityStateChecker<long>
     {
         public IFOutputPowerOffsetAutoStateChecker(string measurementMethodTag)
             : base(measurementMethodTag, AcpMeasurementMethod.DynamicRange)
@@ -47,7 +25,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     }
 
     /// <summary>A near or far IF output power offset: shown for the dynamic-range method, enabled while auto is off.</summary>
-    public class IFOutputPowerOffsetStateChecker : AcpMeasurementMethodStateChecker
+    public class IFOutputPowerOffsetStateChecker : EnumValueBasedVisibilityStateChecker<long>
     {
         private readonly string _autoTag;
 
@@ -68,7 +46,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     }
 
     /// <summary>The sequential FFT size: shown for the sequential-FFT method.</summary>
-    public class SequentialFFTSizeStateChecker : AcpMeasurementMethodStateChecker
+    public class SequentialFFTSizeStateChecker : EnumValueBasedVisibilityStateChecker<long>
     {
         public SequentialFFTSizeStateChecker(string measurementMethodTag)
             : base(measurementMethodTag, AcpMeasurementMethod.SequentialFFT)
