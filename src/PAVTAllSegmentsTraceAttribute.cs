@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.RFmx.SpecAnMX;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn

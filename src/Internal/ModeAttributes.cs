@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.RFmx.SpecAnMX;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 using RFSigAn = NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using RFSigAnCore = NationalInstruments.InstrumentFramework.RFSigAn;
 

@@ -1,4 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Pavt.Internal
 {
     /// <summary>

@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                 GeneralCheckStatePredicateUtility.CreateArrayNotEmptyPredicate<double>());
 
             var integratedPhaseNoiseArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedPhaseNoise,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedPhaseNoise,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -68,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     0, new InstrumentFramework.RFSigAn.NoCoercionStrategy(), new DefaultMetricUnitsChecker(Units.Decibel), new DefaultDoubleRangeChecker(), resultPrecisionChecker: 2);
 
             var residualPMInRadianArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_RADIAN,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_RADIAN,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -83,7 +83,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     0, new InstrumentFramework.RFSigAn.NoCoercionStrategy(), new DefaultMetricUnitsChecker(Units.Radian), new DefaultDoubleRangeChecker(), resultPrecisionChecker: 3, resultFormattingModeChecker: DoubleFormattingMode.PrecisionCharacters);
 
             var residualPMInDegreeArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_DEGREE,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualPM_IN_DEGREE,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -101,7 +101,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
             // array, so their length can follow that array's element count. The "as" cast yields
             // null if the factory returns another attribute type.
             var startFrequencyAttribute = AttributeFactory.CreateResizableDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StartFrequency,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StartFrequency,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 }
@@ -115,7 +115,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     integratedPhaseNoiseArrayAttribute as DoubleArrayAttribute);
 
             var stopFrequencyAttribute = AttributeFactory.CreateResizableDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StopFrequency,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.IntegratedNoise_StopFrequency,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 }
@@ -129,7 +129,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     integratedPhaseNoiseArrayAttribute as DoubleArrayAttribute);
 
             var residualFMArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualFM,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.ResidualFM,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -144,7 +144,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                     0, new InstrumentFramework.RFSigAn.NoCoercionStrategy(), new DefaultMetricUnitsChecker(Units.Hertz), new DefaultDoubleRangeChecker(), InstrumentFramework.RFSigAn.NumericValueFormatterFactory.CreateFrequencyValueFormatter());
 
             var jitterArrayAttribute = AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.Jitter,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.Jitter,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -161,7 +161,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
             var results = new System.Collections.Generic.List<InstrumentFramework.RFSigAn.IDriverAttribute>
             {
                 AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly,
-                    UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierPower,
+                    InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierPower,
                         new System.Collections.Generic.Dictionary<string, int>
                         {
                             { "SpecAnSignal", 0 },
@@ -169,7 +169,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                         }, true, true, "Carrier Power", AttributeTag.PhaseNoise_Results_CarrierPower.ToString(), _measurementFolder,
                         measurementEnabledStateChecker, double.NaN, new DefaultMetricUnitsChecker(Units.Dbm), new DefaultDoubleRangeChecker(), resultPrecisionChecker: 2),
                 AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly,
-                    UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierFrequency,
+                    InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CarrierFrequency,
                         new System.Collections.Generic.Dictionary<string, int>
                         {
                             { "SpecAnSignal", 0 },
@@ -177,7 +177,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                         }, true, true, "Carrier Frequency", AttributeTag.PhaseNoise_Results_CarrierFrequency.ToString(), _measurementFolder,
                         measurementEnabledStateChecker, double.NaN, new DefaultMetricUnitsChecker(Units.Hertz), new DefaultDoubleRangeChecker(), new FrequencyFormatter()),
                 AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotPhaseNoise,
+                InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotPhaseNoise,
                     new System.Collections.Generic.Dictionary<string, int>
                     {
                         { "SpecAnSignal", 0 },
@@ -195,7 +195,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                 residualFMArrayAttribute,
                 jitterArrayAttribute,
                  AttributeFactory.CreateDoubleArrayAttribute(AttributeAccess.ReadOnly,
-                    UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotNoise_Frequency,
+                    InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.SpotNoise_Frequency,
                         new System.Collections.Generic.Dictionary<string, int>
                         {
                             { "SpecAnSignal", 0 }
@@ -205,7 +205,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
                  startFrequencyAttribute,
                  stopFrequencyAttribute,
                 AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.ReadOnly,
-                        UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CancellationEnabled,
+                        InstrumentFramework.RFSigAn.UpdateBehavior.AfterGetInstantaneousMeasurement, (int)RFmxSpecAnPhaseNoiseAttributeId.CancellationEnabled,
                             new System.Collections.Generic.Dictionary<string, int>
                             {
                         { "SpecAnSignal", 0 }

@@ -1,4 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 using System;
 using System.Collections.Generic;
 

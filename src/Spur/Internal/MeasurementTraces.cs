@@ -1,4 +1,5 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
@@ -66,7 +67,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
             // folders.
             return RFmx.RFSigAn.AttributeFactory.CreateFloatSpectrumArrayAttribute(
                 driverAccess: RFmx.RFSigAn.AttributeAccess.Read,
-                updateBehavior: RFmx.RFSigAn.UpdateBehavior.AutoUpdateValueAndState,
+                updateBehavior: UpdateBehavior.AutoUpdateValueAndState,
                 nativeID: 0,
                 selectorStringDictionary: selectorStringDict,
                 storedInSoftwareEditableTemplate: true,
