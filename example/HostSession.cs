@@ -72,9 +72,12 @@ namespace SpecAnHost
         public IEnumerable<IRepeatedAttributesCollection> Collections
             => new IRepeatedAttributesCollection[] { Markers }.Concat(Measurement.AttributeCollections).Concat(Measurement.ResultCollections);
 
-        /// <summary>Every attribute: mode, markers, measurement, results, repeated groups and trace data.</summary>
+        /// <summary>
+        /// Every attribute: the markers' peak search (ahead of the mode's flags of the same tags, which
+        /// only override the driver's defaults), mode, measurement, results, repeated groups and trace data.
+        /// </summary>
         public IReadOnlyList<IDriverAttribute> AllAttributes
-            => ModeAttributes.Concat(Measurement.Attributes).Concat(Measurement.Results)
+            => Markers.SearchAttributes.Concat(ModeAttributes).Concat(Measurement.Attributes).Concat(Measurement.Results)
                 .Concat(Collections.SelectMany(Flatten))
                 .Concat(Measurement.Traces.SelectMany(t => t.DataAttributes))
                 .Where(a => a != null).Distinct().ToList();

@@ -25,7 +25,7 @@ namespace SpecAn.Tests
             var host = Start(session);
             session.SetSimulatedTone(1.002e9, -30);
             host.Apply("Spectrum_Span", null, "10e6");
-            var markers = new[] { ("Normal", "Peak", ""), ("Delta", "Next Left", "1.004e9"), ("Normal", "Next Right", "1.004e9"), ("Normal", "Next Minimum Left", "1.004e9"), ("Normal", "Peak", "") };
+            var markers = new[] { ("Normal", "Peak", ""), ("Delta", "Do Nothing", "-1e6"), ("Normal", "Next Left", "1.004e9"), ("Normal", "Next Right", "1.004e9"), ("Normal", "Next Minimum Left", "1.004e9"), ("Normal", "Peak", "") };
             foreach (var (marker, index) in markers.Select((m, i) => (m, i)))
             {
                 Assert.Null(host.Apply("Marker_Type", index, marker.Item1));
@@ -33,16 +33,27 @@ namespace SpecAn.Tests
                 Assert.True(marker.Item3.Length == 0 || host.Apply("Marker_X_Location", index, marker.Item3) == null);
             }
 
-            Assert.Null(host.Apply("Marker_Trace", 4, "8"));
+            Assert.NotNull(host.Apply("Marker_Reference_Marker", 1, "1"));
+            Assert.Null(host.Apply("Marker_Reference_Marker", 1, "0"));
+            Assert.Null(host.Apply("Marker_Trace", 5, "8"));
             host.Measure();
 
             Assert.Equal(1.002e9, Number(host, "Marker_X_Location", 0), 0);
             Assert.Equal(-30, Number(host, "Marker_Y_Location", 0), 1);
-            Assert.Equal(1.002e9, Number(host, "Marker_X_Location", 1), 0);
-            Assert.Equal(1.004e9, Number(host, "Marker_X_Location", 2), 0);
+            Assert.Equal(-1e6, Number(host, "Marker_X_Location", 1), 0);
+            Assert.Equal(-70, Number(host, "Marker_Y_Location", 1), 1);
+            Assert.Equal(1.002e9, Number(host, "Marker_X_Location", 2), 0);
             Assert.Equal(1.004e9, Number(host, "Marker_X_Location", 3), 0);
+            Assert.Equal(1.004e9, Number(host, "Marker_X_Location", 4), 0);
             Assert.True(host.Find("Marker_Type", 0).Enabled);
-            Assert.False(host.Find("Marker_Type", 4).Enabled);
+            Assert.False(host.Find("Marker_Type", 5).Enabled);
+
+            // Above the tone, the threshold leaves no peak: the marker stays where it was put.
+            Assert.Null(host.Apply("Marker_Peak_Threshold", null, "-20"));
+            Assert.Null(host.Apply("Marker_X_Location", 0, "1.004e9"));
+            host.Measure();
+            Assert.Equal(1.004e9, Number(host, "Marker_X_Location", 0), 0);
+            Assert.Equal(-100, Number(host, "Marker_Y_Location", 0), 1);
         }
 
         [Fact]

@@ -44,14 +44,25 @@ namespace NationalInstruments.RFmx.SpecAnMX
 
     /// <summary>
     /// A marker ("marker&lt;i&gt;" in the selector) searches the trace its trace attribute
-    /// names, computed afresh, and keeps its X and Y in the store. A peak is a point no lower
-    /// than its neighbours and higher than at least one.
+    /// names, computed afresh, and keeps its X in the store; its Y is its trace's value at its X.
+    /// A Delta marker's X and Y are relative to its reference marker's. A peak is a point no
+    /// lower than its neighbours and higher than at least one; with the signal's threshold on, a
+    /// peak below it is ignored, and with its excursion on, a peak that rises less than the
+    /// excursion above the lowest point on either side (up to a higher point or the edge).
     /// </summary>
     public sealed class RFmxSpecAnMXMarkerResults
     {
         internal const int XId = 1101827;
         internal const int YId = 1101828;
+        private const int TypeId = 1101825;
+        private const int ReferenceMarkerId = 1101826;
         private const int TraceId = 1101830;
+        private const int PeakThresholdEnabledId = 1101833;
+        private const int PeakThresholdId = 1101834;
+        private const int PeakExcursionEnabledId = 1101835;
+        private const int PeakExcursionId = 1101836;
+        private const int DeltaType = 3;
+        private const int FixedType = 4;
 
         private readonly RFmxSpecAnMX _owner;
 
@@ -61,18 +72,17 @@ namespace NationalInstruments.RFmx.SpecAnMX
         }
 
         /// <summary>
-        /// Moves the marker to the highest peak (the highest point when there is none) and
-        /// answers the number of peaks.
+        /// Moves the marker to the highest peak, and answers the number of peaks; with none, the
+        /// marker stays.
         /// </summary>
         public int PeakSearch(string selectorString, out int numberOfPeaks)
         {
             Trace(selectorString, out var x, out var y);
             var peaks = Peaks(y);
             numberOfPeaks = peaks.Count;
-            var candidates = peaks.Count > 0 ? peaks : Enumerable.Range(0, y.Length).Where(i => !double.IsNaN(y[i])).ToList();
-            if (candidates.Count > 0)
+            if (peaks.Count > 0)
             {
-                Move(selectorString, x, y, candidates.OrderByDescending(i => y[i]).First());
+                Move(selectorString, x, y, peaks.OrderByDescending(i => y[i]).First());
             }
 
             return 0;
@@ -85,8 +95,8 @@ namespace NationalInstruments.RFmx.SpecAnMX
         public int NextPeak(string selectorString, RFmxSpecAnMXMarkerNextPeak nextPeak, out bool nextPeakFound)
         {
             Trace(selectorString, out var x, out var y);
-            var markerX = _owner.Number(selectorString, XId, double.NaN);
-            var markerY = _owner.Number(selectorString, YId, double.NaN);
+            var markerX = Origin(selectorString, new HashSet<int>(), out _) + _owner.Number(selectorString, XId, double.NaN);
+            var markerY = ValueAt(x, y, markerX);
             var peaks = Peaks(y);
             IEnumerable<int> ordered;
             switch (nextPeak)
@@ -113,35 +123,110 @@ namespace NationalInstruments.RFmx.SpecAnMX
         }
 
         /// <summary>
-        /// Answers the marker's stored X and Y (NaN when it has none).
+        /// Answers the marker's X as it is stored and its trace's value there (NaN off the trace);
+        /// a Fixed marker answers its stored Y.
         /// </summary>
         public int FetchXY(string selectorString, out double markerXLocation, out double markerYLocation)
         {
+            return FetchXY(selectorString, new HashSet<int>(), out markerXLocation, out markerYLocation);
+        }
+
+        private int FetchXY(string selectorString, HashSet<int> visited, out double markerXLocation, out double markerYLocation)
+        {
             markerXLocation = _owner.Number(selectorString, XId, double.NaN);
-            markerYLocation = _owner.Number(selectorString, YId, double.NaN);
+            if (_owner.Number(selectorString, TypeId, 0) == FixedType)
+            {
+                markerYLocation = _owner.Number(selectorString, YId, double.NaN);
+                return 0;
+            }
+
+            Trace(selectorString, out var x, out var y);
+            var originX = Origin(selectorString, visited, out var originY);
+            markerYLocation = ValueAt(x, y, originX + markerXLocation) - originY;
             return 0;
+        }
+
+        /// <summary>
+        /// The X and Y a marker's location is relative to: its reference marker's for a Delta
+        /// marker (NaN without one, or in a loop of references), else 0.
+        /// </summary>
+        private double Origin(string selectorString, HashSet<int> visited, out double originY)
+        {
+            originY = 0.0;
+            if (_owner.Number(selectorString, TypeId, 0) != DeltaType)
+            {
+                return 0.0;
+            }
+
+            var reference = (int)_owner.Number(selectorString, ReferenceMarkerId, -1);
+            if (reference < 0 || !visited.Add(SelectorString.Index(selectorString, "marker")))
+            {
+                originY = double.NaN;
+                return double.NaN;
+            }
+
+            var referenceSelector = string.Join("/", selectorString.Split('/').Select(c => SelectorString.Index(c, "marker") >= 0 ? "marker" + reference : c));
+            FetchXY(referenceSelector, visited, out var originX, out originY);
+            return originX;
         }
 
         private void Move(string selectorString, double[] x, double[] y, int index)
         {
-            _owner.Store(selectorString, XId, x[index]);
-            _owner.Store(selectorString, YId, y[index]);
+            var originX = Origin(selectorString, new HashSet<int>(), out var originY);
+            _owner.Store(selectorString, XId, x[index] - originX);
+            _owner.Store(selectorString, YId, y[index] - originY);
         }
 
-        private static List<int> Peaks(double[] y)
+        /// <summary>
+        /// The trace's value at the point nearest to an X, or NaN when the X lies off the trace.
+        /// </summary>
+        private static double ValueAt(double[] x, double[] y, double at)
         {
+            if (x.Length == 0 || double.IsNaN(at))
+            {
+                return double.NaN;
+            }
+
+            var half = x.Length > 1 ? Math.Abs(x[1] - x[0]) / 2 : 0.0;
+            var nearest = Enumerable.Range(0, x.Length).OrderBy(i => Math.Abs(x[i] - at)).First();
+            return Math.Abs(x[nearest] - at) <= half ? y[nearest] : double.NaN;
+        }
+
+        private List<int> Peaks(double[] y)
+        {
+            var thresholdEnabled = _owner.Config(PeakThresholdEnabledId, 1) != 0;
+            var threshold = _owner.Config(PeakThresholdId, -90);
+            var excursionEnabled = _owner.Config(PeakExcursionEnabledId, 1) != 0;
+            var excursion = _owner.Config(PeakExcursionId, 6);
             var peaks = new List<int>();
             for (var i = 0; i < y.Length; i++)
             {
                 var left = i > 0 ? y[i - 1] : y[i];
                 var right = i < y.Length - 1 ? y[i + 1] : y[i];
-                if (y[i] >= left && y[i] >= right && (y[i] > left || y[i] > right))
+                if (y[i] >= left && y[i] >= right && (y[i] > left || y[i] > right)
+                    && !(thresholdEnabled && y[i] < threshold)
+                    && !(excursionEnabled && (Rise(y, i, -1) < excursion || Rise(y, i, 1) < excursion)))
                 {
                     peaks.Add(i);
                 }
             }
 
             return peaks;
+        }
+
+        /// <summary>
+        /// How far a point rises above the lowest point on one side, up to a higher point or the
+        /// trace's edge; without points on that side, it rises without limit.
+        /// </summary>
+        private static double Rise(double[] y, int index, int step)
+        {
+            var lowest = double.PositiveInfinity;
+            for (var j = index + step; j >= 0 && j < y.Length && y[j] <= y[index]; j += step)
+            {
+                lowest = Math.Min(lowest, y[j]);
+            }
+
+            return double.IsPositiveInfinity(lowest) ? lowest : y[index] - lowest;
         }
 
         /// <summary>

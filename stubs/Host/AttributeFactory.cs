@@ -82,7 +82,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public static IDriverAttribute CreateReferenceMarkerAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifierValue, IDictionary<string, int> selectorString,
             string identifier, string label, string folder, Dictionary<long, string> values, int defaultValue, int markerIndex, string typeAttribute, string numberOfMarkersAttribute)
-            => EnumCore(access, updateBehavior, identifierValue, selectorString, identifier, label, folder, null, values, (long)defaultValue);
+            => new ReferenceMarkerAttribute(access, updateBehavior, identifierValue, new DefaultSelectorStringBuilder(selectorString), identifier, label, folder, values, defaultValue,
+                markerIndex, numberOfMarkersAttribute);
 
         public static IDriverAttribute CreateMarkerPeakSearchAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifierValue, IDictionary<string, int> selectorString,
             bool coerced, string identifier, string label, string folder, IStateChecker stateChecker, Dictionary<MarkerPeakSearch, string> values, MarkerPeakSearch defaultValue,

@@ -442,6 +442,37 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         }
     }
 
+    /// <summary>
+    /// A Delta marker's reference: one of the given values (none) or another marker of the
+    /// collection, 0 to the marker count less one.
+    /// </summary>
+    public sealed class ReferenceMarkerAttribute : EnumAttribute<long>
+    {
+        private readonly int _markerIndex;
+        private readonly string _countTag;
+
+        public ReferenceMarkerAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, ISelectorStringBuilder selectorStringBuilder,
+            string label, string tag, string grouping, IDictionary<long, string> values, long defaultValue, int markerIndex, string countTag)
+            : base(access, updateBehavior, identifier, selectorStringBuilder, true, label, tag, grouping, null, values, defaultValue)
+        {
+            _markerIndex = markerIndex;
+            _countTag = countTag;
+        }
+
+        protected override string CheckValue(long value, IEnumerable<IDriverAttribute> attributes)
+        {
+            if (value == _markerIndex)
+            {
+                return value + " is this marker's own index: a marker can't be its own reference";
+            }
+
+            var count = attributes.FirstOrDefault(a => a.Tag == _countTag);
+            var markers = count == null ? 0 : Convert.ToInt64(count.Value, CultureInfo.InvariantCulture);
+            var reason = base.CheckValue(value, attributes);
+            return reason == null || (value >= 0 && value < markers) ? null : reason + ", or another marker from 0 to " + (markers - 1);
+        }
+    }
+
     /// <summary>Whether a measurement measures or calibrates.</summary>
     public class MeasurementModeAttribute : EnumAttribute<long>
     {

@@ -35,10 +35,13 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     public interface IMarkerCollection : IRepeatedAttributesCollection
     {
         /// <summary>
-        /// Stand-in: configures each marker that is on and runs its peak search through the mode
-        /// operations; the device then holds the marker's X and Y.
+        /// Stand-in: configures the peak threshold and excursion, then each marker that is on, and
+        /// runs its peak search through the mode operations; the device then holds its X and Y.
         /// </summary>
         void UpdateMarkers(IDriverOperations driverOperations);
+
+        /// <summary>Stand-in: the peak threshold and excursion, enabled flags and values.</summary>
+        IReadOnlyList<IDriverAttribute> SearchAttributes { get; }
     }
 
     public static class RepeatedAttributesCollectionFactory
@@ -139,12 +142,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             SearchAttributes = searchAttributes.ToList();
         }
 
-        /// <summary>Peak threshold and excursion, enabled flags and values.</summary>
         public IReadOnlyList<IDriverAttribute> SearchAttributes { get; }
 
         public void UpdateMarkers(IDriverOperations driverOperations)
         {
             var modeOperations = driverOperations.ModeOperations;
+            foreach (var attribute in SearchAttributes)
+            {
+                attribute.Configure(driverOperations);
+            }
+
             foreach (var marker in Instances)
             {
                 var type = marker.Attributes.FirstOrDefault(a => a.Tag == _typeTag);
