@@ -82,7 +82,8 @@ namespace NationalInstruments.RFmx.SpecAnMX
             numberOfPeaks = peaks.Count;
             if (peaks.Count > 0)
             {
-                Move(selectorString, x, y, peaks.OrderByDescending(i => y[i]).First());
+                var originX = Origin(selectorString, new HashSet<int>(), out var originY);
+                Move(selectorString, x, y, peaks.OrderByDescending(i => y[i]).First(), originX, originY);
             }
 
             return 0;
@@ -95,7 +96,8 @@ namespace NationalInstruments.RFmx.SpecAnMX
         public int NextPeak(string selectorString, RFmxSpecAnMXMarkerNextPeak nextPeak, out bool nextPeakFound)
         {
             Trace(selectorString, out var x, out var y);
-            var markerX = Origin(selectorString, new HashSet<int>(), out _) + _owner.Number(selectorString, XId, double.NaN);
+            var originX = Origin(selectorString, new HashSet<int>(), out var originY);
+            var markerX = originX + _owner.Number(selectorString, XId, double.NaN);
             var markerY = ValueAt(x, y, markerX);
             var peaks = Peaks(y);
             IEnumerable<int> ordered;
@@ -116,7 +118,7 @@ namespace NationalInstruments.RFmx.SpecAnMX
             nextPeakFound = next >= 0;
             if (nextPeakFound)
             {
-                Move(selectorString, x, y, next);
+                Move(selectorString, x, y, next, originX, originY);
             }
 
             return 0;
@@ -170,9 +172,11 @@ namespace NationalInstruments.RFmx.SpecAnMX
             return originX;
         }
 
-        private void Move(string selectorString, double[] x, double[] y, int index)
+        /// <summary>
+        /// Puts the marker on a point of its trace, relative to its origin (see Origin).
+        /// </summary>
+        private void Move(string selectorString, double[] x, double[] y, int index, double originX, double originY)
         {
-            var originX = Origin(selectorString, new HashSet<int>(), out var originY);
             _owner.Store(selectorString, XId, x[index] - originX);
             _owner.Store(selectorString, YId, y[index] - originY);
         }
