@@ -3,6 +3,7 @@ using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.RFmx.InstrMX;
 using SpecAnHost;
 using Xunit;
+using static SpecAn.Tests.UserSettings;
 
 namespace SpecAn.Tests
 {
@@ -19,17 +20,6 @@ namespace SpecAn.Tests
 
         private static double[] DeviceList(RFmxInstrMX session)
             => session.TryGetAttributeValue(string.Empty, FrequencyListId, out var list) ? (double[])list : null;
-
-        private static void Apply(HostSession host, params string[] settings)
-        {
-            foreach (var setting in settings.Select(s => s.Split('=')))
-            {
-                Assert.Null(host.Apply(setting[0], null, setting[1]));
-            }
-
-            host.CheckStates();
-            host.Configure();
-        }
 
         [Fact]
         public void NFConfiguresItsFrequencyListAndPlotsResultsAgainstIt()

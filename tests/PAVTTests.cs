@@ -11,17 +11,7 @@ namespace SpecAn.Tests
     public class PAVTTests
     {
         private static HostSession Create(RFmxInstrMX session, params string[] settings)
-        {
-            var host = new HostSession(HostSession.LoadModeFactory(), "SEGMENTS", session);
-            foreach (var setting in settings.Select(s => s.Split('=')))
-            {
-                Assert.Null(host.Apply(setting[0], null, setting[1]));
-            }
-
-            host.CheckStates();
-            host.Configure();
-            return host;
-        }
+            => UserSettings.Apply(new HostSession(HostSession.LoadModeFactory(), "SEGMENTS", session), settings);
 
         [Fact]
         public void StepTimingReachesTheDeviceAndShapesResultsAndTraces()

@@ -11,17 +11,7 @@ namespace SpecAn.Tests
     public class PhaseNoiseTests
     {
         private static HostSession Start(params string[] settings)
-        {
-            var host = new HostSession(HostSession.LoadModeFactory(), "PN", new RFmxInstrMX("SimulatedDevice", string.Empty));
-            foreach (var setting in settings.Select(s => s.Split('=')))
-            {
-                Assert.Null(host.Apply(setting[0], null, setting[1]));
-            }
-
-            host.CheckStates();
-            host.Configure();
-            return host;
-        }
+            => UserSettings.Apply(new HostSession(HostSession.LoadModeFactory(), "PN", new RFmxInstrMX("SimulatedDevice", string.Empty)), settings);
 
         [Fact]
         public void PhaseNoiseConfiguresRangesAndReadsResultsAndLogPlots()
