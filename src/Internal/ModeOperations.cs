@@ -376,7 +376,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
 
             // Removes any entry matching the active result name so that the active result appears
             // exactly once, at the front.
-            allResults.RemoveWhere(result => result.ResultName.Equals(_activeResult.ResultName));
+            allResults.RemoveAll(result => result.ResultName.Equals(_activeResult.ResultName));
 
             allResults.Insert(0, _activeResult);
 

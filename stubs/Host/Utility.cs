@@ -131,8 +131,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             }
         }
 
-        public static void RemoveWhere<T>(this List<T> list, Predicate<T> match) => list.RemoveAll(match);
-
         public static TValue GetValueOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue)
             => dictionary.TryGetValue(key, out var value) ? value : defaultValue;
     }
