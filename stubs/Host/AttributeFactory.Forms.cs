@@ -407,15 +407,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public static DoubleAttribute CreateDoubleAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int id, IDictionary<string, int> scopesWithArrayDimensions, bool isShared, bool tracksCommittedValue, string name, string tag, string folder, IStateChecker stateChecker, double defaultValue, IUnitsChecker unitsChecker, IRangeChecker<double> rangeChecker, ValueFormatter formatter, byte? callingForm4 = null)
             => DoubleCore(access, updateBehavior, id, scopesWithArrayDimensions, name, tag, folder, stateChecker, defaultValue, unitsChecker, rangeChecker, formatter);
 
-        /// <summary>Form of AMPM/Internal/SpecAn.Up.cs.</summary>
+        /// <summary>Form of AMPM/Internal/MeasurementTraces.cs.</summary>
         public static PointWaveformArrayAttribute CreatePointWaveformArrayAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool configureToRFmx, string label, string tag, string folder, IStateChecker stateChecker, ISelectorStringsBuilder selectorStringsBuilder, FetchPointArrayDelegate fetchPointArrayDelegate, IUnitsChecker unitsChecker, Units xAxisUnits, IEnumerable<string> plotLegendLabels)
             => new PointWaveformArrayAttribute(access, updateBehavior, identifier, selectorString, label, tag, folder, stateChecker, selectorStringsBuilder, fetchPointArrayDelegate, unitsChecker, xAxisUnits, plotLegendLabels);
 
-        /// <summary>Form of AMPM/Internal/SpecAn.Up.cs, CCDF/Internal/MeasurementTraces.cs, Spectrum/Internal/MeasurementTraces.cs, TxP/Internal/MeasurementTraces.cs.</summary>
+        /// <summary>Form of AMPM/Internal/MeasurementTraces.cs, CCDF/Internal/MeasurementTraces.cs, Spectrum/Internal/MeasurementTraces.cs, TxP/Internal/MeasurementTraces.cs.</summary>
         public static FloatWaveformAttribute CreateFloatWaveformAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool configureToRFmx, string label, string tag, string folder, IStateChecker stateChecker, FetchAnalogWaveformDelegate fetchAnalogWaveform, IUnitsChecker unitsChecker, Units xAxisUnits, double xAxisMinimum)
             => new FloatWaveformAttribute(access, updateBehavior, identifier, selectorString, label, tag, folder, stateChecker, fetchAnalogWaveform, unitsChecker, xAxisUnits);
 
-        /// <summary>Form of AMPM/Internal/SpecAn.Up.cs.</summary>
+        /// <summary>Form of AMPM/Internal/MeasurementTraces.cs.</summary>
         public static FloatWaveformArrayAttribute CreateFloatWaveformArrayAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorString, bool configureToRFmx, string label, string tag, string folder, IStateChecker stateChecker, ISelectorStringsBuilder selectorStringsBuilder, FetchWaveformArrayDelegate fetchWaveformArrayDelegate, IUnitsChecker unitsChecker, IEnumerable<string> plotLegendLabels)
             => new FloatWaveformArrayAttribute(access, updateBehavior, IncrementalUpdate.NotSpecified, selectorString, configureToRFmx, label, tag, folder, stateChecker, selectorStringsBuilder, fetchWaveformArrayDelegate, unitsChecker, plotLegendLabels);
 
