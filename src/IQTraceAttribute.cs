@@ -132,8 +132,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 
         public void CheckState(IEnumerable<InstrumentFramework.RFSigAn.IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities)
         {
-            StateChecker.CheckState(attributes, deviceCapabilities, out var readNotEqual, out var configureNotEqual);
-            RFmxAttributeExtensions.UpdateState(this, readNotEqual, configureNotEqual);
+            StateChecker.CheckState(attributes, deviceCapabilities, out var visible, out var enabled);
+            RFmxAttributeExtensions.UpdateState(this, visible, enabled);
             StateChecker.CheckAvailability(deviceCapabilities, out var isAvailable);
             RFmxAttributeExtensions.UpdateAvailability(this, isAvailable);
             // Units are only derived here; Query copies them into the Y-axis units afterwards, so

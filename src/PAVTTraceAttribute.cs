@@ -121,10 +121,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         /// </summary>
         public void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities)
         {
-            StateChecker.CheckState(attributes, deviceCapabilities, out bool configToRFmxRequired, out bool driverOnlyStateUpdated);
-            this.UpdateState(configToRFmxRequired, driverOnlyStateUpdated);
-            StateChecker.CheckAvailability(deviceCapabilities, out bool availabilityUpdated);
-            this.UpdateAvailability(availabilityUpdated);
+            StateChecker.CheckState(attributes, deviceCapabilities, out bool visible, out bool enabled);
+            this.UpdateState(visible, enabled);
+            StateChecker.CheckAvailability(deviceCapabilities, out bool isAvailable);
+            this.UpdateAvailability(isAvailable);
             UnitsChecker.CheckUnits(attributes, deviceCapabilities, out _derivedUnits);
         }
 

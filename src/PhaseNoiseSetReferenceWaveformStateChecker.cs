@@ -16,7 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         /// cancellation result being off.
         /// </summary>
         private readonly string _phaseNoiseMeasuredTraceAttributeTag = AttributeTag.PhaseNoise_Measured_Trace.ToString();
-        private PointWaveformAttribute _phaseNoiseMeasuredTraceValue;
+        private PointWaveformAttribute _phaseNoiseMeasuredTraceAttribute;
         /// <summary>
         /// This result attribute must be false for the action to be enabled.
         /// </summary>
@@ -43,12 +43,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         {
             // Both lookups happen on every call path before any test, so both tags must resolve,
             // or the dereference below throws.
-            _phaseNoiseMeasuredTraceValue = _phaseNoiseMeasuredTraceValue ?? (PointWaveformAttribute)AttributeUtility.GetAttributeFromTag(attributes, _phaseNoiseMeasuredTraceAttributeTag);
+            _phaseNoiseMeasuredTraceAttribute = _phaseNoiseMeasuredTraceAttribute ?? (PointWaveformAttribute)AttributeUtility.GetAttributeFromTag(attributes, _phaseNoiseMeasuredTraceAttributeTag);
             _cancellationEnabledResultAttribute = _cancellationEnabledResultAttribute ?? (BooleanEnumAttribute)AttributeUtility.GetAttributeFromTag(attributes, _cancellationEnabledResultAttributeTag);
 
             // Enabled only when the trace has samples and cancellation is not enabled. For
             // example, with samples present and cancellation on, the action is disabled.
-            enabled = _phaseNoiseMeasuredTraceValue.SamplesAvailable && !_cancellationEnabledResultAttribute.CurrentValue;
+            enabled = _phaseNoiseMeasuredTraceAttribute.SamplesAvailable && !_cancellationEnabledResultAttribute.CurrentValue;
             if (enabled)
             {
                 // The base check is only consulted when the local condition holds, so the base can

@@ -73,9 +73,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
             _spanAttribute = _spanAttribute ?? (DoubleAttribute)AttributeUtility.GetAttributeFromTag(attributes, _spanTag);
             // Base dependencies are appended so that changes to the measurement enabled attribute
             // still trigger a recheck.
-            IEnumerable<IDriverAttribute> rbwAttributes = base.GetAttributesCausingVisibilityChange(attributes);
+            IEnumerable<IDriverAttribute> baseAttributes = base.GetAttributesCausingVisibilityChange(attributes);
             List<IDriverAttribute> attributeList = new List<IDriverAttribute>() { _spanAttribute };
-            attributeList.AddRange(rbwAttributes);
+            attributeList.AddRange(baseAttributes);
             return attributeList;
         }
     }

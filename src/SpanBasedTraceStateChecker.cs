@@ -76,10 +76,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
             _spanAttribute = _spanAttribute ?? (DoubleAttribute)AttributeUtility.GetAttributeFromTag(attributes, _spanTag);
             // Contains the base dependencies; they are kept so that toggling the measurement or
             // the traces still triggers a recheck.
-            IEnumerable<IDriverAttribute> rbwAttributes = base.GetAttributesCausingVisibilityChange(attributes);
+            IEnumerable<IDriverAttribute> baseAttributes = base.GetAttributesCausingVisibilityChange(attributes);
             // The span attribute is listed first, followed by the base dependencies.
             List<IDriverAttribute> attributeList = new List<IDriverAttribute>() { _spanAttribute };
-            attributeList.AddRange(rbwAttributes);
+            attributeList.AddRange(baseAttributes);
             return attributeList;
         }
     }

@@ -99,7 +99,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             // attributes on IQPowerEdge, both read from the TriggerType attribute by its tag
             // string.
             var digitalEdgeTriggerStateChecker = new RFSigAn.TriggerTypeStateChecker(AttributeTag.TriggerType.ToString(), new[] { RFSigAn.RFmxTriggerType.DigitalEdge });
-            var ivqPowerEdgeTriggerStateChecker = new RFSigAn.TriggerTypeStateChecker(AttributeTag.TriggerType.ToString(), new[] { RFSigAn.RFmxTriggerType.IQPowerEdge });
+            var iqPowerEdgeTriggerStateChecker = new RFSigAn.TriggerTypeStateChecker(AttributeTag.TriggerType.ToString(), new[] { RFSigAn.RFmxTriggerType.IQPowerEdge });
 
             var attributes = new List<RFSigAnCore.IDriverAttribute>
             {
@@ -227,7 +227,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                     name: "Source",
                     tag: AttributeTag.IQ_Power_Edge_Trigger_Source.ToString(),
                     folder: ModeFolder,
-                    stateChecker: ivqPowerEdgeTriggerStateChecker,
+                    stateChecker: iqPowerEdgeTriggerStateChecker,
                     defaultValue: "0",
                     requiresCapabilityResolution: true),
 
@@ -241,7 +241,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                     name: "Level",
                     tag: AttributeTag.IQ_Power_Edge_Trigger_Level.ToString(),
                     folder: ModeFolder,
-                    stateChecker: ivqPowerEdgeTriggerStateChecker,
+                    stateChecker: iqPowerEdgeTriggerStateChecker,
                     defaultValue: -20d,
                     units: new RFSigAn.LevelTypeUnitsChecker(AttributeTag.IQ_Power_Edge_Trigger_Level_Type.ToString()),
                     rangeChecker: new RFSigAn.DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),
@@ -258,7 +258,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                     name: "Level Type",
                     tag: AttributeTag.IQ_Power_Edge_Trigger_Level_Type.ToString(),
                     folder: ModeFolder,
-                    stateChecker: ivqPowerEdgeTriggerStateChecker,
+                    stateChecker: iqPowerEdgeTriggerStateChecker,
                     enumStrings: new Dictionary<long, string>
                                  {
                                      { (long)RFmxSpecAnMXIQPowerEdgeTriggerLevelType.Relative, "Relative" },
@@ -278,7 +278,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                     name: "Slope",
                     tag: AttributeTag.IQ_Power_Edge_Trigger_Slope.ToString(),
                     folder: ModeFolder,
-                    stateChecker: ivqPowerEdgeTriggerStateChecker,
+                    stateChecker: iqPowerEdgeTriggerStateChecker,
                     enumStrings: new Dictionary<long, string>
                                  {
                                      { (long) RFmxSpecAnMXIQPowerEdgeTriggerSlope.Rising, "Rising Slope" },
@@ -315,7 +315,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                     name: "Auto Min Quiet Time",
                     tag: AttributeTag.Trigger_Minimum_Quiet_Time_Mode.ToString(),
                     folder: ModeFolder,
-                    stateChecker: ivqPowerEdgeTriggerStateChecker,
+                    stateChecker: iqPowerEdgeTriggerStateChecker,
                     defaultValue: false,
                     visible: true,
                     isRuntimeEnum: true),
@@ -330,7 +330,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                     name: "Min Quiet Time",
                     tag: AttributeTag.Trigger_Minimum_Quiet_Time_Duration.ToString(),
                     folder: ModeFolder,
-                    stateChecker: new RFSigAn.MinQuietTimeStateChecker(AttributeTag.Trigger_Minimum_Quiet_Time_Mode.ToString(), ivqPowerEdgeTriggerStateChecker),
+                    stateChecker: new RFSigAn.MinQuietTimeStateChecker(AttributeTag.Trigger_Minimum_Quiet_Time_Mode.ToString(), iqPowerEdgeTriggerStateChecker),
                     defaultValue: 0,
                     units: new RFSigAn.DefaultMetricUnitsChecker(Units.Seconds),
                     rangeChecker: new RFSigAn.DefaultDoubleRangeChecker(Double.NegativeInfinity, Double.PositiveInfinity),

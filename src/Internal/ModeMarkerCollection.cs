@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             // The collection receives attribute tag names rather than attribute objects for
             // per-marker values. These strings must match the labels used in
             // CreateMarkerAttributes or the collection will not find them.
-            string selectorString = AttributeTag.Marker_Peak_Search.ToString();
+            string peakSearchAttributeName = AttributeTag.Marker_Peak_Search.ToString();
             string typeAttributeName = AttributeTag.Marker_Type.ToString();
             string xLocationAttributeName = AttributeTag.Marker_X_Location.ToString();
             string yLocationAttributeName = AttributeTag.Marker_Y_Location.ToString();
@@ -34,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             IDriverAttribute peakExcursionEnabledAttribute = CreatePeakExcursionEnabledAttribute();
             IDriverAttribute peakExcursionAttribute = CreatePeakExcursionAttribute();
 
-            return MarkerCollectionFactory.CreateMarkerCollection(countAttribute, indexAttribute, createMarkerInstance, selectorString, typeAttributeName, xLocationAttributeName, yLocationAttributeName, traceAttributeName, referenceMarkerName, fixedReferenceDeltaName, peakThresholdEnabledAttribute, peakThresholdAttribute, peakExcursionEnabledAttribute, peakExcursionAttribute);
+            return MarkerCollectionFactory.CreateMarkerCollection(countAttribute, indexAttribute, createMarkerInstance, peakSearchAttributeName, typeAttributeName, xLocationAttributeName, yLocationAttributeName, traceAttributeName, referenceMarkerName, fixedReferenceDeltaName, peakThresholdEnabledAttribute, peakThresholdAttribute, peakExcursionEnabledAttribute, peakExcursionAttribute);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             const string modeFolder = "Markers";
             // The default of 12 markers is also the value the count starts at after initialization
             // or reset. The range below only enforces a lower bound of 1.
-            const int maxNumMarkers = 12;
+            const int defaultNumberOfMarkers = 12;
 
             IDictionary<string, int> selectorString = new Dictionary<string, int>()
             {
@@ -74,7 +74,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
                 label: AttributeTag.Number_Markers.ToString(),
                 folder: modeFolder,
                 stateChecker: new DefaultStateChecker(),
-                defaultValue: maxNumMarkers,
+                defaultValue: defaultNumberOfMarkers,
                 new DefaultMetricUnitsChecker(Units.None),
                 new Range(1, int.MaxValue),
                 true);

@@ -203,8 +203,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             int signalConfigState = 0;
             try
             {
-                var emptySelectorString = SelectorStringUtility.BuildSignalString(ActiveSignalName);
-                instrSession.GetActiveResultName(emptySelectorString, PersonalityID, out resultName, out signalConfigState);
+                var signalSelectorString = SelectorStringUtility.BuildSignalString(ActiveSignalName);
+                instrSession.GetActiveResultName(signalSelectorString, PersonalityID, out resultName, out signalConfigState);
             }
             catch (Exception)
             {
@@ -526,14 +526,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             spectrums = new Spectrum<float>[selectorStrings.Length];
 
             // Fetch IM averaged spectrum values
-            for (int signalIndex = 0; signalIndex < selectorStrings.Length; signalIndex++)
+            for (int spectrumIndex = 0; spectrumIndex < selectorStrings.Length; spectrumIndex++)
             {
                 Spectrum<float> spectrum = null;
                 // The loop index is passed as the signal index, so the selector at position i is
                 // fetched as signal i.
-                status = SpecAn.IM.Results.FetchSpectrum(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorStrings[signalIndex]), timeout, signalIndex, ref spectrum);
+                status = SpecAn.IM.Results.FetchSpectrum(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorStrings[spectrumIndex]), timeout, spectrumIndex, ref spectrum);
                 spectrum.ChannelName = RFSigAnStrings.Spectrum;
-                spectrums[signalIndex] = spectrum;
+                spectrums[spectrumIndex] = spectrum;
             }
 
             return status;
@@ -661,12 +661,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             spectrums = new Spectrum<float>[selectorStrings.Length];
 
             // Fetch spectrum results for spur
-            for (int signalIndex = 0; signalIndex < selectorStrings.Length; signalIndex++)
+            for (int rangeIndex = 0; rangeIndex < selectorStrings.Length; rangeIndex++)
             {
                 Spectrum<float> spectrum = null;
-                status = SpecAn.Spur.Results.FetchRangeSpectrumTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorStrings[signalIndex]), timeout, ref spectrum);
+                status = SpecAn.Spur.Results.FetchRangeSpectrumTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorStrings[rangeIndex]), timeout, ref spectrum);
                 spectrum.ChannelName = SpurRangeSpectrum;
-                spectrums[signalIndex] = spectrum;
+                spectrums[rangeIndex] = spectrum;
             }
 
             return status;
@@ -683,13 +683,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
             analogWaveforms = new AnalogWaveform<float>[selectorStrings.Length];
 
             // Fetch harmonic results for multiple harmonic arrows
-            for (int signalIndex = 0; signalIndex < selectorStrings.Length; signalIndex++)
+            for (int harmonicIndex = 0; harmonicIndex < selectorStrings.Length; harmonicIndex++)
             {
                 AnalogWaveform<float> analogWaveform = null;
-                status = SpecAn.Harm.Results.FetchHarmonicPowerTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorStrings[signalIndex]), timeout, ref analogWaveform);
+                status = SpecAn.Harm.Results.FetchHarmonicPowerTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorStrings[harmonicIndex]), timeout, ref analogWaveform);
                 // Labels are numbered by position in the array, starting at 0.
-                analogWaveform.ChannelName = String.Format("{0} {1}", RFSigAnStrings.Harmonics, signalIndex);
-                analogWaveforms[signalIndex] = analogWaveform;
+                analogWaveform.ChannelName = String.Format("{0} {1}", RFSigAnStrings.Harmonics, harmonicIndex);
+                analogWaveforms[harmonicIndex] = analogWaveform;
             }
 
             return status;
@@ -814,10 +814,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
         /// <inheritdoc/>
         public int ConfigureFrequencyStartStop(string selectorString, double startFrequency, double stopFrequency)
         {
-            string markerSelectorString = selectorString;
-            markerSelectorString = SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(markerSelectorString);
+            string spectrumSelectorString = selectorString;
+            spectrumSelectorString = SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(spectrumSelectorString);
 
-            return SpecAn.Spectrum.Configuration.ConfigureFrequencyStartStop(markerSelectorString, startFrequency, stopFrequency);
+            return SpecAn.Spectrum.Configuration.ConfigureFrequencyStartStop(spectrumSelectorString, startFrequency, stopFrequency);
         }
 
         /// <inheritdoc/>
