@@ -78,8 +78,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
 
         public static IRFmxAttribute CreatePAVTTraceAttribute(int segmentIndex, string label, string tag, FetchPAVTTraceDelegate fetchPAVTTraceDelegate, IUnitsChecker unitsChecker)
         {
-            var pavtTraceAttribute = new PAVTTraceAttribute(segmentIndex, label, tag, fetchPAVTTraceDelegate, unitsChecker);
-            return pavtTraceAttribute;
+            return new PAVTTraceAttribute(segmentIndex, label, tag, fetchPAVTTraceDelegate, unitsChecker);
         }
 
         /// <summary>
@@ -88,8 +87,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
         /// </summary>
         public static IRFmxAttribute CreatePAVTAllSegmentsTraceAttribute(EnumAttribute<long> measurementLocationTypeAttribute, string label, string tag, ISelectorStringsBuilder selectorStringsBuilder, RFSigAn.AttributeFactory.FetchWaveformArrayDelegate fetchPAVTTraceDelegate, IUnitsChecker unitsChecker)
         {
-            var pavtTraceAttribute = new PAVTAllSegmentsTraceAttribute(measurementLocationTypeAttribute, label, tag, selectorStringsBuilder, fetchPAVTTraceDelegate, unitsChecker);
-            return pavtTraceAttribute;
+            return new PAVTAllSegmentsTraceAttribute(measurementLocationTypeAttribute, label, tag, selectorStringsBuilder, fetchPAVTTraceDelegate, unitsChecker);
         }
 
 

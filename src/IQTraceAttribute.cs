@@ -95,7 +95,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
             {
                 // The fetch uses a fixed 2.0 timeout and the record number given at construction;
                 // the delegate's int result is not checked.
-                var returnValue = FetchDataDelegate(
+                FetchDataDelegate(
                 driverOperations,
                 selectorString,
                 2.0,

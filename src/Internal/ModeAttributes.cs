@@ -518,12 +518,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
 
         private static Action CreateAutoLevelAction(RFSigAnCore.IDriverAttribute autoLevelAttribute)
         {
-            // The attribute is typed as the driver interface, so it is cast through object to
-            // reach the boolean value; the action fails with an InvalidCastException if the
+            // The attribute is typed as the driver interface, so it is cast to reach the boolean
+            // value; the action fails with an InvalidCastException if the
             // auto-level attribute ever stops implementing IBooleanAttribute. Setting the value to
             // true is the only thing the action does, so pressing the button always requests
             // auto-levelling, never turns it off.
-            return () => ((IBooleanAttribute)(object)autoLevelAttribute).CurrentValue = true;
+            return () => ((IBooleanAttribute)autoLevelAttribute).CurrentValue = true;
         }
         #endregion
     }

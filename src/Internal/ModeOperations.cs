@@ -380,7 +380,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Internal
 
             allResults.Insert(0, _activeResult);
 
-            return allResults as IEnumerable<Result>;
+            return allResults;
         }
 
         /// <inheritdoc/>
