@@ -15,13 +15,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn
     /// This class exports the mode factory for the SpecAn mode.
     /// </summary>
     [ExportModeFactory("SpecAn", RFmxInstrMXPersonalities.SpecAn, "Spectrum Analyzer", "SpecAn", PackageNameForSpecAnRuntime,
-        new[] {"RFmx\\SpecAn\\C Runtime Support"}, new[] {"NationalInstruments.InstrumentFramework.RFSigAn"}, Weight, true)]
+        new[] {RegistryLocationForSpecAnCRuntime}, new[] {"NationalInstruments.InstrumentFramework.RFSigAn"}, Weight, true)]
     public sealed class ModeFactory : IModeFactory
     {
         #region Private Members
 
-        // Not referenced in this class; the export attribute repeats the same path as a literal
-        // instead.
         private const string RegistryLocationForSpecAnCRuntime = @"RFmx\SpecAn\C Runtime Support";
         private const string PackageNameForSpecAnRuntime = "ni-rfmx-specan-c-runtime";
         private const double Weight = 1d;
