@@ -27,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
             var collections = new List<IRepeatedAttributesCollection>();
 
             // Maximum Number of Carriers
-            IRFmxAttribute passTimeoutCollection = AttributeFactory.CreateIntegerCoercibleAttribute(
+            IRFmxAttribute numberOfCarriers = AttributeFactory.CreateIntegerCoercibleAttribute(
                      AttributeAccess.Configurable,
                      UpdateBehavior.Hardware | UpdateBehavior.CommitRequired,
                      tag: 1060888,
@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
             // The index selector is read-only in monitor mode. Its label map starts with only 0,
             // and pessimistic coercion is expected to narrow it to the valid carrier indices.
             collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                passTimeoutCollection,
+                numberOfCarriers,
                 AttributeFactory.CreateEnumAttribute<long>(
                     accessBehavior: AttributeAccessBehavior.MonitorModeReadOnly,
                     updateBehavior: UpdateBehavior.Hardware,

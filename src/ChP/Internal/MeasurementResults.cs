@@ -31,10 +31,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
         public static IEnumerable<IDriverAttribute> CreateMeasurementResults()
         {
             // The order of the entries sets the order in which the results are listed.
-            var modeAttributes = new List<IDriverAttribute>();
+            var results = new List<IDriverAttribute>();
 
             //Measurement results
-            modeAttributes.Add(AttributeFactory.CreateDoubleAttribute(
+            results.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.Hardware | UpdateBehavior.CommitRequired,
                 tag: 1060890,
@@ -59,7 +59,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
             // Frequency resolution shares the tag-number block of the other results but is shown
             // in hertz with six decimals. ExceptFor0 formatting keeps a zero from being printed
             // with trailing precision.
-            modeAttributes.Add(AttributeFactory.CreateDoubleAttribute(
+            results.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.Hardware | UpdateBehavior.CommitRequired,
                 tag: 1060887,
@@ -82,7 +82,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
                 coerces: true));
 
             // Before a measurement completes, both values read as NaN, their default.
-            return modeAttributes;
+            return results;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
             var collections = new List<IRepeatedAttributesCollection>();
 
             // Maximum Number of Carriers
-            IRFmxAttribute passTimeoutCollection = AttributeFactory.CreateIntegerCoercibleAttribute(
+            IRFmxAttribute numberOfCarriers = AttributeFactory.CreateIntegerCoercibleAttribute(
                      AttributeAccess.ReadOnly,
                      UpdateBehavior.Hardware | UpdateBehavior.CommitRequired,
                      tag: 1060888,
@@ -49,7 +49,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.ChP.Internal
             // pessimistic coercion its choices are expected to be filled from the count rather
             // than from this map.
             collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                passTimeoutCollection,
+                numberOfCarriers,
                 AttributeFactory.CreateEnumAttribute<long>(
                     accessBehavior: AttributeAccess.ReadOnly,
                     updateBehavior: UpdateBehavior.Hardware,

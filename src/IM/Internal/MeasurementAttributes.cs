@@ -25,11 +25,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
         /// </summary>
         public static IEnumerable<IDriverAttribute> CreateMeasurementAttributes()
         {
-            var results = new List<IDriverAttribute>();
+            var attributes = new List<IDriverAttribute>();
 
             // Turns the measurement on or off. It is created disabled, so a new signal does not
             // run intermodulation until the user enables it.
-            results.Add(CreateMeasurementEnabledAttribute(
+            attributes.Add(CreateMeasurementEnabledAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 Measurement.MeasurementEnabledAttributeIdentifier,
@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // Selects how the tone frequencies below are read. With the default Relative mode, the
             // tone values are offsets rather than absolute frequencies.
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114114,
@@ -59,7 +59,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // The default of -1e6 Hz only makes sense as an offset under the Relative definition.
             // The range is unbounded in both directions because relative offsets can be negative.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114115,
@@ -76,7 +76,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // Paired with the lower tone. With the defaults of -1e6 and 1e6 Hz, the two tones are
             // 2 MHz apart and centred on zero offset.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114116,
@@ -93,7 +93,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // When this is true, the intermod products are set up automatically from the maximum
             // order below.
-            results.Add(CreateBooleanEnumAttribute(
+            attributes.Add(CreateBooleanEnumAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114117,
@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
             // Only odd orders 3 to 9 are offered, with 3 as the default. The state checker keys
             // its visibility on Auto Intermods Setup Enabled being true, so the order is only
             // shown while automatic setup is on.
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114118,
@@ -124,7 +124,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // Accepted values are 0 Normal, 1 Dynamic Range and 2 Segmented. Normal is the
             // default.
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114125,
@@ -139,7 +139,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 false));
 
             // Enabled by default.
-            results.Add(CreateBooleanEnumAttribute(
+            attributes.Add(CreateBooleanEnumAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114154,
@@ -153,7 +153,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // When this is true, the RBW value below is controlled by the Auto RBW setting and is
             // not entered by hand.
-            results.Add(CreateBooleanEnumAttribute(
+            attributes.Add(CreateBooleanEnumAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114126,
@@ -167,7 +167,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // The state checker follows Auto RBW. The lower bound of 1 Hz rejects zero and
             // negative bandwidths. The default is 10 kHz.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114127,
@@ -183,7 +183,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 true));
 
             // The default is 1, which is Gaussian, not the first entry in the list.
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114128,
@@ -198,7 +198,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 false));
 
             // When this is true, the sweep time below is chosen automatically.
-            results.Add(CreateBooleanEnumAttribute(
+            attributes.Add(CreateBooleanEnumAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114129,
@@ -213,7 +213,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
             // The lower bound of double.Epsilon, the smallest positive double, means any value
             // above zero is accepted but zero and negative times are rejected. The default is 1
             // ms, and the state checker follows Auto Sweep Time.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114130,
@@ -229,7 +229,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 true));
 
             // Off by default, so a single acquisition is used unless the user enables averaging.
-            results.Add(CreateBooleanEnumAttribute(
+            attributes.Add(CreateBooleanEnumAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114131,
@@ -243,7 +243,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // The count must be at least 1. The default of 10 is used only once averaging is
             // enabled.
-            results.Add(CreateIntegerAttribute(
+            attributes.Add(CreateIntegerAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114132,
@@ -258,7 +258,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 true));
 
             // Accepted values run from 0 RMS to 4 Min. RMS is the default.
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114134,
@@ -273,7 +273,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 false));
 
             // The default is 1, which is Flat Top, not 0 (None).
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114135,
@@ -293,7 +293,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // The default is -1, and the range is left open, so negative values are accepted. The
             // value is shown with 2 digits of precision.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114136,
@@ -310,7 +310,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 true));
 
             // When this is true, the near and far offsets below are set automatically.
-            results.Add(CreateBooleanEnumAttribute(
+            attributes.Add(CreateBooleanEnumAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114137,
@@ -324,7 +324,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // The state checker is keyed on IF Output Power Offset Auto being false, so this value
             // applies only when the offset is set manually. The default is 10 dB.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114138,
@@ -342,7 +342,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // Same rule as the near offset. The default is 20 dB, which is 10 dB above the near
             // default.
-            results.Add(CreateDoubleAttribute(
+            attributes.Add(CreateDoubleAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114139,
@@ -360,7 +360,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // Amplitude correction is applied either at the RF center frequency (0, the default)
             // or per spectrum frequency bin (1).
-            results.Add(CreateEnumAttribute<long>(
+            attributes.Add(CreateEnumAttribute<long>(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114155,
@@ -376,7 +376,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
 
             // A plain boolean rather than a boolean enum. The default is true, so all traces are
             // produced unless the user turns them off.
-            results.Add(CreateBooleanAttribute(
+            attributes.Add(CreateBooleanAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114140,
@@ -389,7 +389,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 true));
 
             // Limited to between 1 and 10 analysis threads. The default is 1.
-            results.Add(CreateIntegerAttribute(
+            attributes.Add(CreateIntegerAttribute(
                 AttributeAccess.Write,
                 UpdateBehavior.WaitUntilDone | UpdateBehavior.LockRequired,
                 1114141,
@@ -403,7 +403,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 new DefaultIntegerRangeChecker(1, 10),
                 true));
 
-            return results;
+            return attributes;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
             // The count is coercible and limited to 0..int.MaxValue with a default of 1, so zero
             // intermods is a valid state with no groups. It is governed by the auto intermods
             // setup flag, so it follows that flag's state like the per-intermod settings do.
-            IRFmxAttribute intermodsOrderAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
+            IRFmxAttribute numberOfIntermodsAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.ReadWrite,
                 UpdateBehavior.CommitSignal | UpdateBehavior.CoerceValue,
                 (int) SpecAnSignalAttributeKey.IM_Intermod_NumberofIntermods,
@@ -47,7 +47,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
             // The index attribute lists only the value 0 and is read-only in monitor mode; it
             // identifies instances rather than being set by the user.
             repeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                intermodsOrderAttribute,
+                numberOfIntermodsAttribute,
                 AttributeFactory.CreateEnumAttribute<long>(
                     AttributeAccessBehavior.MonitorModeReadOnly,
                     UpdateBehavior.CommitToHardware,

@@ -79,9 +79,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
             var results = CreateIntermodsResults(index);
             // The list is empty with zero capacity because a per-intermod group contains no
             // further repeated levels.
-            var innerAttributes = new List<IRepeatedAttributesCollection>(0);
+            var innerCollections = new List<IRepeatedAttributesCollection>(0);
 
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(results, innerAttributes);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(results, innerCollections);
         }
 
         /// <summary>

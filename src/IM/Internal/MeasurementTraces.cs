@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
             var repeatCaps = new Dictionary<string, int>() { { "SpecAnSignal", 0 }, { "SpecAnResult", 0 } };
             // The trace is offered only when both the measurement and all traces are enabled.
             // These are the same two tags passed as availability attributes below.
-            var statChecker = new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag);
+            var stateChecker = new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag);
             // Selector strings depend on the measurement method and the number of intermods. It
             // uses the same repeat caps as the spectrum array so both address the same signal and
             // result.
@@ -60,7 +60,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
                 displayName: "IM Trace",
                 tag: AttributeTag.IM_Trace_SpectrumTrace.ToString(),
                 parentFolder: string.Empty,
-                stateChecker: statChecker,
+                stateChecker: stateChecker,
                 selectorStringsBuilder: selectorStringsBuilder,
                 fetchDelegate: StaticModeOperations.FetchIMSpectrum,
                 unitsChecker: new DefaultMetricUnitsChecker(Units.dBm));

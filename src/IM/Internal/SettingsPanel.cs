@@ -86,15 +86,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.IM.Internal
         /// Each pair links an auto switch with the value it governs: the auto-bandwidth flag and
         /// the RBW bandwidth. The builder shows them together as one composite control.
         /// </summary>
-        private static readonly List<(string signalTag, string rblTag)> _rBWTagsWithAutoSwitch =
-            new List<(string signalTag, string rblTag)> {(AttributeTag.IM_RBWFilter_AutoBandwidth.ToString(), AttributeTag.IM_RBWFilter_Bandwidth.ToString())};
+        private static readonly List<(string autoTag, string tag)> _rBWTagsWithAutoSwitch =
+            new List<(string autoTag, string tag)> {(AttributeTag.IM_RBWFilter_AutoBandwidth.ToString(), AttributeTag.IM_RBWFilter_Bandwidth.ToString())};
         /// <summary>
         /// The filter type is listed apart from the auto pair because it has no auto switch. It is
         /// appended after the composite control in the RBW group.
         /// </summary>
         private static readonly AttributeTag[] _tier2RBWTags = new[] {AttributeTag.IM_RBWFilter_Type};
-        private static readonly List<(string signalTag, string rblTag)> _tier2SweepTimeTagsWithAutoSwitch =
-            new List<(string signalTag, string rblTag)> {(AttributeTag.IM_SweepTime_Auto.ToString(), AttributeTag.IM_SweepTime_Interval.ToString())};
+        private static readonly List<(string autoTag, string tag)> _tier2SweepTimeTagsWithAutoSwitch =
+            new List<(string autoTag, string tag)> {(AttributeTag.IM_SweepTime_Auto.ToString(), AttributeTag.IM_SweepTime_Interval.ToString())};
         /// <summary>
         /// The FFT window and padding tags fill the FFT group and are also returned through
         /// Tier2BandwidthAdvancedAttributeTags.

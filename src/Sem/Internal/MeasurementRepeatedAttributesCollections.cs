@@ -77,7 +77,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             // The offset count accepts 0, unlike the carrier count. An empty offset list is
             // therefore a legal state, and code that walks the segments has to handle it. The
             // default is still one segment.
-            var otherStandardsNumberAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
+            var semOffsetNumberAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                AttributeAccess.ReadWrite,
                UpdateBehavior.InvalidatesConfigurationForInactiveInstrument,
                RFmxSpecAnAttributeID.SemOffsetCount,
@@ -97,7 +97,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             // for an inactive instrument, so selecting another segment is treated as a
             // configuration change.
             repeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                otherStandardsNumberAttribute,
+                semOffsetNumberAttribute,
                 AttributeFactory.CreateEnumAttribute<Int64>(
                 AttributeAccessBehavior.MonitorModeReadOnly,
                 UpdateBehavior.InvalidatesConfigurationForInactiveInstrument,

@@ -26,7 +26,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             attributes.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.OutputAttribute,
                                                                     UpdateBehavior.None,
                                                                     1081384,
-                                                                    CreateSignalNames(),
+                                                                    CreateSelectorString(),
                                                                     true,
                                                                     true,
                                                                     "Total Carrier Power",
@@ -45,7 +45,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             attributes.Add(AttributeFactory.CreateEnumAttribute(AttributeAccess.OutputAttribute,
                                                                   UpdateBehavior.None,
                                                                   1081385,
-                                                                  CreateSignalNames(),
+                                                                  CreateSelectorString(),
                                                                   true,
                                                                   true,
                                                                   "Composite Measurement Status",
@@ -66,7 +66,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             attributes.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.OutputAttribute,
                                                                     UpdateBehavior.None,
                                                                     1081386,
-                                                                    CreateSignalNames(),
+                                                                    CreateSelectorString(),
                                                                     true,
                                                                     true,
                                                                     "Frequency Resolution",
@@ -89,9 +89,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
 
         /// <summary>
         /// A new dictionary is built for each attribute, so no two attributes share one mutable
-        /// map. Both signal names map to 0.
+        /// map. Both the signal and the result map to 0.
         /// </summary>
-        private static IDictionary<string, int> CreateSignalNames()
+        private static IDictionary<string, int> CreateSelectorString()
         {
             return new Dictionary<string, int>()
             {

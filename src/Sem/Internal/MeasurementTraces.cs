@@ -49,7 +49,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
         {
             // Both "SpecAnSignal" and "SpecAnResult" map to 0. The three spectrum attributes use
             // the same table, so change them together.
-            var switchCase = new Dictionary<string, int>()
+            var selectorString = new Dictionary<string, int>()
             {
                 { "SpecAnSignal", 0 },
                 { "SpecAnResult", 0 }
@@ -58,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             return AttributeFactory.CreateFloatSpectrumAttribute(AttributeAccess.ReadOnly,
                 UpdateBehavior.OnMeasurementEvent,
                 0,
-                switchCase,
+                selectorString,
                 true,
                 "SEM Trace",
                 AttributeTag.SEM_Trace_SpectrumTrace.ToString(),
@@ -70,7 +70,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
 
         private static IDriverAttribute CreateAbsoluteMaskSpectrumAttribute()
         {
-            var switchCase = new Dictionary<string, int>()
+            var selectorString = new Dictionary<string, int>()
             {
                 { "SpecAnSignal", 0 },
                 { "SpecAnResult", 0 }
@@ -79,7 +79,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             return AttributeFactory.CreateFloatSpectrumAttribute(AttributeAccess.ReadOnly,
                 UpdateBehavior.OnMeasurementEvent,
                 0,
-                switchCase,
+                selectorString,
                 true,
                 Strings.AbsoluteMask,
                 AttributeTag.SEM_Trace_AbsoluteMaskTrace.ToString(),
@@ -91,7 +91,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
 
         private static IDriverAttribute CreateRelativeMaskSpectrumAttribute()
         {
-            var switchCase = new Dictionary<string, int>()
+            var selectorString = new Dictionary<string, int>()
             {
                 { "SpecAnSignal", 0 },
                 { "SpecAnResult", 0 }
@@ -100,7 +100,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             return AttributeFactory.CreateFloatSpectrumAttribute(AttributeAccess.ReadOnly,
                 UpdateBehavior.OnMeasurementEvent,
                 0,
-                switchCase,
+                selectorString,
                 true,
                 Strings.RelativeMask,
                 AttributeTag.SEM_Trace_RelativeMaskTrace.ToString(),

@@ -34,10 +34,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
         public static IEnumerable<InstrumentFramework.RFSigAn.ITrace> CreateMeasurementTraces(IEnumerable<InstrumentFramework.RFSigAn.IDriverAttribute> modeAttributes, IEnumerable<InstrumentFramework.RFSigAn.IRepeatedAttributesCollection> modeRepeatedAttributesCollections, InstrumentFramework.RFSigAn.IMarkerCollection modeMarkerCollection)
         {
             // The measurement defines only one trace: the spur spectrum.
-            var measurement = new List<InstrumentFramework.RFSigAn.ITrace>();
+            var traces = new List<InstrumentFramework.RFSigAn.ITrace>();
 
             // SpurTrace
-            measurement.Add(InstrumentFramework.RFSigAn.TraceFactory.CreateSpurTrace(
+            traces.Add(InstrumentFramework.RFSigAn.TraceFactory.CreateSpurTrace(
                 CreateSpectrumArrayAttribute(),
                 RFmx.RFSigAn.AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.CenterFrequency.ToString()),
                 RFmx.RFSigAn.AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.ReferenceLevelInDbmUnit.ToString()),
@@ -46,7 +46,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
                 _traceLabel,
                 ConfigurationLexicon.SpurTrace));
 
-            return measurement;
+            return traces;
         }
 
         /// <summary>
