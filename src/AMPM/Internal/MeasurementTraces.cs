@@ -22,13 +22,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.AMPM.Internal
 
         /// <summary>
         /// Returns six traces in a fixed order: AM to AM, AM to PM, processed real, processed
-        /// imaginary, relative phase, relative power. The rfmxAttributes cast is eager only in
-        /// type; Cast is lazy, so an element that is not IRFmxAttribute fails only if the sequence
-        /// is enumerated.
+        /// imaginary, relative phase, relative power.
         /// </summary>
         public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
         {
-            IEnumerable<IRFmxAttribute> rfmxAttributes = modeAttributes.Cast<IRFmxAttribute>();
             List<ITrace> traces = new List<ITrace>();
             // The x axis is input power in dBm while the y values are checked as dB; the default y
             // range is -2 to 40.

@@ -209,7 +209,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.PhaseNoise.Interna
             _scalarResultAttributes = _scalarResultAttributes ?? MeasurementResults.CreateMeasurementResults();
             var allTraceDataAttributes = new List<IDriverAttribute>();
             _defaultVisibleTraces.ForEach(x => allTraceDataAttributes.AddRange(x.DataAttributes));
-            _measuredTraceDataAttribute = (PointWaveformAttribute)allTraceDataAttributes.Find(x => ((IDriverAttribute)x).Tag.Equals(AttributeTag.PhaseNoise_Measured_Trace.ToString()));
+            _measuredTraceDataAttribute = (PointWaveformAttribute)allTraceDataAttributes.Find(x => x.Tag.Equals(AttributeTag.PhaseNoise_Measured_Trace.ToString()));
             _cancellationEnabledResultAttribute = (BooleanAttribute)_scalarResultAttributes.GetAttributeFromTag(AttributeTag.PhaseNoise_Results_Cancellation_Enabled.ToString());
             // These two are looked up in the base class Attributes, not in modeAttributes, so
             // Attributes must already be filled before this runs.

@@ -138,8 +138,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
             var attributes = CreateCarrierResults(index);
             // The capacity is 0 because carrier groups never nest further collections.
             var subCollections = new List<IRepeatedAttributesCollection>(0);
-            var instance = RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, subCollections);
-            return instance;
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, subCollections);
         }
 
         /// <summary>
@@ -149,8 +148,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Sem.Internal
         {
             var attributes = CreateOffsetResults(index);
             var subCollections = new List<IRepeatedAttributesCollection>(0);
-            var instance = RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, subCollections);
-            return instance;
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, subCollections);
         }
 
         /// <summary>

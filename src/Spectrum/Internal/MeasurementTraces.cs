@@ -13,9 +13,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spectrum.Internal
     {
         public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
         {
-            // This cast is lazy and unused, so it never fails even if an attribute does not
-            // implement IRFmxAttribute.
-            var attributes = modeAttributes.Cast<IRFmxAttribute>();
             var allTraces = new List<ITrace>();
 
             // Spectrum trace is tied to center frequency and reference level and draws with the

@@ -31,15 +31,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
         public static IEnumerable<IRepeatedAttributesCollection> CreateRepeatedAttributesCollections()
         {
             var repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
-            // Both names point at the same list, so adding through either one changes what is
-            // returned.
-            var repeatedAttributesEncCollections = repeatedAttributesCollections;
 
         // The first attribute is the range count, with a default of 1 and an allowed range of 1 up
         // to int.MaxValue. Zero ranges are therefore out of range. Its selector holds only the
         // signal index, because the count applies to the whole measurement rather than to one
         // range.
-        repeatedAttributesEncCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(AttributeFactory.CreateIntegerCoercibleAttribute(
+        repeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(AttributeFactory.CreateIntegerCoercibleAttribute(
             AttributeAccess.ReadWrite, UpdateBehavior.GrayedAndHidden,
             NISpecAnAttributeIds.SpurNumberOfRanges,
                                 new Dictionary<string, int>()
@@ -95,8 +92,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.Spur.Internal
         {
             var attributes = CreateRangeAttributes(index);
             var childRepeatedAttributesCollections = new List<IRepeatedAttributesCollection>(0);
-            var newGroup = RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, childRepeatedAttributesCollections);
-            return newGroup;
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(attributes, childRepeatedAttributesCollections);
          }
 
         /// <summary>
