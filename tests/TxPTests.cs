@@ -27,7 +27,9 @@ namespace SpecAn.Tests
             Assert.Equal(5L, count);
             Assert.Equal(-20.5, ((DoubleAttribute)host.Find("TxP_Result_AverageMeanPower")).CurrentValue);
             Assert.True(double.IsNaN(((DoubleAttribute)host.Find("TxP_Result_MaximumPower")).CurrentValue));
-            var trace = (AnalogWaveform<float>)host.Measurement.DefaultVisibleTraces.Single().DataAttributes.Single().Value;
+            var traceAttribute = (IRFmxTraceAttribute)host.Measurement.DefaultVisibleTraces.Single().DataAttributes.Single();
+            Assert.Same(Units.Seconds, traceAttribute.XAxisUnits);
+            var trace = (AnalogWaveform<float>)traceAttribute.Value;
             Assert.Equal(-20, trace.GetRawData().Max(), 1);
         }
     }

@@ -60,7 +60,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.SpecAn.TxP.Internal
                 new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag),
                 StaticModeOperations.FetchTxPAnalogWaveform,
                 new DefaultMetricUnitsChecker(Units.Decibel),
-                Units.Volts,
+                Units.Seconds,
                 double.NaN);
         }
 
